@@ -1,0 +1,31 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class prueba : MonoBehaviour
+{
+	public virtual void OnGUI()
+	{
+		Rect screenRect = new Rect(400f, 100f, 100f, 30f);
+		// Both buttons set Fantastic quality and differ only in the scene they load.
+		if (GUI.Button(screenRect, "alta"))
+		{
+			QualitySettings.currentLevel = QualityLevel.Fantastic;
+			Application.LoadLevel("Escena1");
+		}
+		screenRect = new Rect(400f, 200f, 100f, 30f);
+		if (GUI.Button(screenRect, "baja"))
+		{
+			QualitySettings.currentLevel = QualityLevel.Fantastic;
+			Application.LoadLevel("Escena1a");
+		}
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	public virtual void Main()
+	{
+	}
+}
