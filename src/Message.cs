@@ -12,16 +12,18 @@ public class Message {
 
 	/// <summary>
 	/// Derives the handler name from the runtime type name, so a subclass named with a 7-character
-	/// prefix, for example "MessageFoo", becomes "_Foo". The message is sent during construction,
-	/// before any subclass constructor body runs.
+	/// prefix, for example "MessageFoo", becomes "_Foo". Each subclass constructor sends the
+	/// message once its own fields are set.
 	/// </summary>
 	public Message(string type) {
 		listenerType = type;
 
 		// drop the first 7 characters of the type name to build the function name
 		functionName = "_" + this.GetType().ToString().Substring(7);
+	}
 
-		// newly created messages are sent through the messenger
+	// newly created messages are sent through the messenger
+	protected void Send() {
 		if(Messenger.instance) Messenger.instance.Send(this);
 	}
 }

@@ -19,6 +19,13 @@ public class central : MonoBehaviour
 	private float destruidoTiempoActual = 0;
 
 	public bool juegoIniciado = false;
+
+	// The scene number being played, kept in the "escenaActual" pref like the map and summary do.
+	public int escenaActual
+	{
+		get { return PlayerPrefs.GetInt("escenaActual"); }
+		set { PlayerPrefs.SetInt("escenaActual", value); }
+	}
 	public Transform miNave;
 	private comportamientoNave comp;
 
@@ -107,7 +114,7 @@ public class central : MonoBehaviour
 	{
 		vidas--;
 		PlayerPrefs.SetInt("vidas", PlayerPrefs.GetInt("vidas") - 1);
-		comp.naveMuerte();
+		comp.StartCoroutine(comp.naveMuerte());
 	}
 
 	public void _EnemigoGolpe(MessageEnemigoGolpe msg)
@@ -302,6 +309,8 @@ public class central : MonoBehaviour
 		int r = comprobarEnemigos();
 		if (r == 0)
 		{
+			if (!pasado)
+				new MessageNivelPasado();
 			pasado = true;
 			print("pasado");
 		}

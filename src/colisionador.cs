@@ -34,9 +34,9 @@ public class colisionador : MonoBehaviour
 		}
 		int golpe = 0;
 		if (other.CompareTag("bala"))
-			golpe = other.gameObject.GetComponent<comportamientoBala>().golpe;
+			golpe = (int) other.gameObject.GetComponent<comportamientoBala>().golpe;
 		if (other.CompareTag("misil"))
-			golpe = other.gameObject.GetComponent<comportamientoMisil>().golpe;
+			golpe = (int) other.gameObject.GetComponent<comportamientoMisil>().golpe;
 		// Sent for every trigger, with 0 damage when the other object is neither bullet nor
 		// missile.
 		new MessageNaveGolpe(golpe);

@@ -35,7 +35,7 @@ public class comportamientoNave : MonoBehaviour {
 	private float velocidadMaxima = 90;
 	private float velocidadSmooth = 1.0F;
 	private float anguloSmooth = 75.0F;
-	private int misiles = 8;
+	public int misiles = 8;
 	private int balas = 1000;
 	private float anguloY;
 	private float velocidadActual;
@@ -63,9 +63,9 @@ public class comportamientoNave : MonoBehaviour {
 	public int energiaNave = 2000;
 	public GUITexture barraVida;
 	public GUITexture barraVidaFondo;
-	private int energiaInicial;
+	public int energiaInicial;
 	private int anchoBarra;
-	private float distancia;
+	public float distancia;
 	public GUITexture muestraMira;
 	private GUITexture[] mirasEnEnemigos;
 	public int radioDeteccion;
@@ -80,7 +80,7 @@ public class comportamientoNave : MonoBehaviour {
 	public Texture goDown;
 	private float ataque;
 	private float defensa;
-	private float energia;
+	public float energia;
 	private float velocidad;
 	private float machinegunNivel;
 	private float missileNivel;

@@ -13,5 +13,6 @@ public class MessageEdificioGolpe : Message
 	{
 		this.golpe = golpe;
 		this.edificio = edificio;
+		Send();
 	}
 }

@@ -14,5 +14,6 @@ public class MessageEnemigoGolpe : Message
 		this.golpe = golpe;
 		this.enemigo = enemigo;
 		System.Console.WriteLine("clase");
+		Send();
 	}
 }

@@ -9,5 +9,6 @@ public class MessageJuegoPausa : Message
 	public MessageJuegoPausa(bool pausa) : base("juegoPausa")
 	{
 		this.pausa = pausa;
+		Send();
 	}
 }

@@ -9,5 +9,6 @@ public class MessageJuegoSonido : Message
 	public MessageJuegoSonido(bool activo) : base("juegoSonido")
 	{
 		this.activo = activo;
+		Send();
 	}
 }

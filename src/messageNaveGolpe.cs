@@ -12,5 +12,6 @@ public class MessageNaveGolpe : Message
 	public MessageNaveGolpe(int golpe) : base("naveGolpe")
 	{
 		this.golpe = golpe;
+		Send();
 	}
 }

@@ -6,5 +6,6 @@ public class MessageNaveMuerte : Message
 	/// </summary>
 	public MessageNaveMuerte() : base("naveMuerte")
 	{
+		Send();
 	}
 }

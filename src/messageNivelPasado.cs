@@ -6,5 +6,6 @@ public class MessageNivelPasado : Message
 	/// </summary>
 	public MessageNivelPasado() : base("nivelPasado")
 	{
+		Send();
 	}
 }

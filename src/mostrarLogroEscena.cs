@@ -22,7 +22,7 @@ public class mostrarLogroEscena : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		variables = GameObject.Find(".ManejoVariables").GetComponent("obtenerVariables");
+		variables = GameObject.Find(".ObtenerVariables").GetComponent("obtenerVariables");
 		object numLogros = UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(variables, "estadoLogros"), "length");
 		anchoMedalla = checked((int)logroMedalla.guiTexture.pixelInset.width);
 		altoMedalla = checked((int)logroMedalla.guiTexture.pixelInset.height);

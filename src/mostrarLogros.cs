@@ -23,7 +23,7 @@ public class mostrarLogros : MonoBehaviour
 	
 	public virtual void Awake()
 	{
-		variables = GameObject.Find(".ManejoVariables").GetComponent("obtenerVariables");
+		variables = GameObject.Find(".ObtenerVariables").GetComponent("obtenerVariables");
 		object numLogros = UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(variables, "estadoLogros"), "length");
 		// States 1 and 2 both count as obtained.
 		int logrosObtenidos = 0;

@@ -15,7 +15,7 @@ public class obtenerVariables : MonoBehaviour
 	private UnityScript.Lang.Array precioItems;
 	private UnityScript.Lang.Array estadoItems;
 	public bool logsHabilitados;
-	private UnityScript.Lang.Array estadoLogros;
+	public UnityScript.Lang.Array estadoLogros;
 	private bool mostrandoLevelUp;
 	public GUITexture texturaLevelUp;
 	private int anchoLevelUp;
