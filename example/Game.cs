@@ -41,7 +41,7 @@ namespace Example
 			var sb = new StringBuilder("scene " + Application.loadedLevelName + "\n");
 			foreach (var line in GUI.LastPass) sb.Append("  ").Append(line).Append('\n');
 			foreach (var c in Scenes.Live<GUIText>()) sb.Append("  GUIText ").Append(c.name).Append(": \"").Append(c.text).Append("\"\n");
-			foreach (var c in Scenes.Live<GUITexture>()) sb.Append("  GUITexture ").Append(c.name).Append(' ').Append(c.pixelInset).Append('\n');
+			foreach (var c in Scenes.Live<GUITexture>()) sb.Append("  GUITexture ").Append(c.name).Append(' ').Append(c.pixelInset).Append(" [").Append(c.texture?.name).Append("]\n");
 			return sb.ToString().TrimEnd('\n');
 		}
 

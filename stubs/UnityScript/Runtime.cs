@@ -40,6 +40,7 @@ namespace Boo.Lang.Runtime
 		public static object GetProperty(object target, string name)
 		{
 			Type t = target.GetType();
+			if (target is System.Array a && name == "length") return a.Length;
 			if (t.GetProperty(name, Flags) is PropertyInfo p) return p.GetValue(target);
 			if (t.GetField(name, Flags) is FieldInfo f) return f.GetValue(target);
 			throw new MissingMemberException(t.Name, name);
@@ -128,6 +129,7 @@ namespace UnityScript.Lang
 
 		public abstract class ValueTypeChange
 		{
+			internal abstract bool IsValueType { get; }
 			internal abstract void Apply();
 		}
 
@@ -137,12 +139,18 @@ namespace UnityScript.Lang
 			readonly object target, value;
 			readonly string member;
 			public MemberValueTypeChange(object target, string member, object value) { this.target = target; this.member = member; this.value = value; }
+			internal override bool IsValueType => value is ValueType;
 			internal override void Apply() => RuntimeServices.SetProperty(target, member, value);
 		}
 
+		/// <summary>Writes each changed struct back, up the chain, until a value is no struct.</summary>
 		public static void PropagateValueTypeChanges(ValueTypeChange[] changes)
 		{
-			foreach (var c in changes) c.Apply();
+			foreach (var c in changes)
+			{
+				if (!c.IsValueType) return;
+				c.Apply();
+			}
 		}
 	}
 

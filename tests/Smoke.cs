@@ -1,2 +1,0 @@
-using Xunit;
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
