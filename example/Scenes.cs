@@ -374,7 +374,10 @@ namespace Example
 		static void Menu2()
 		{
 			Bus();
-			Camara().Add<comportamientoMenu2>(m => m.menuFondo = Tex("menuFondo2", 400, 400));
+			GameObject cam = Camara();
+			cam.Add<comportamientoMenu2>(m => m.menuFondo = Tex("menuFondo2", 400, 400));
+			cam.Add<comportamientoCamara2>();
+			cam.Add<BlurEffect>(b => b.enabled = false);
 		}
 
 		static void PasarEscena()

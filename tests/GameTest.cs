@@ -40,9 +40,10 @@ public abstract class GameTest : IDisposable
 	protected void Title() { Start(); G.Load("Titulo"); G.Frames(12); }
 
 	/// <summary>Title, aircraft chosen, then the first level past its briefing.</summary>
-	protected void Level(string scene = "Escena1")
+	protected void Level(string scene = "Escena1", System.Action before = null)
 	{
 		Title();
+		before?.Invoke();
 		G.Load("seleccionAvion");
 		G.Click("Select Aircraft");
 		G.Load(scene);
