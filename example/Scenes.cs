@@ -319,7 +319,7 @@ namespace Example
 			});
 			GameObject convoy = Unidad(Obj("convoy", -100, 3, -60), 200, 120, explosion, null, null);
 			foreach (string p in new[] { "polvo1", "polvo2" }) Obj(p, -100, 3, -60, parent: convoy).Add<ParticleEmitter>();
-			convoy.Add<movimientoWaypoints>(m => m.waypoints = new[] { Obj("ruta1", -100, 3, 0).transform, Obj("ruta2", -40, 3, 60).transform });
+			convoy.Add<movimientoWaypoints>(m => { m.velocidad = 20; m.waypoints = new[] { Obj("ruta1", -100, 3, -20).transform, Obj("ruta2", -100, 3, 40).transform }; });
 
 			// Pickups on the flight path, an enemy missile behind the ship, the objective pointer
 			UnityEngine.Object.Instantiate(itemMisiles, new Vector3(0, 30, -95), Quaternion.identity);
