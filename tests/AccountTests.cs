@@ -204,6 +204,19 @@ public class AccountTests : GameTest
 	}
 
 	[Fact]
+	public void WithoutTheServerTheGameShowsItsOwnErrors()
+	{
+		Start();
+		G.Frames(1);
+		Assert.True(Printed("IndexOutOfRangeException")); // the first reply is read as a profile
+		Assert.Equal("Login", Scene);
+		PlayerPrefs.SetInt("id", 5);
+		G.Load("Titulo");
+		G.Frames(3);
+		Assert.StartsWith("error: ", Text(".ObtenerVariables"));
+	}
+
+	[Fact]
 	public void ExperienceIntoANewLevelShowsTheLevelUpBar()
 	{
 		SignIn();

@@ -214,13 +214,25 @@ public class FlightTests : GameTest
 		Assert.Equal("seleccionAvion", Scene);
 	}
 
+	[Theory]
+	[InlineData(42, "00042")]
+	[InlineData(9999, "09999")]
+	[InlineData(12345, "12345")]
+	public void ScoreIsPaddedToFiveDigits(int points, string shown)
+	{
+		Level(before: () => PlayerPrefs.SetInt("points", points));
+		G.Frames(1);
+		Assert.True(Drew(shown));
+	}
+
 	[Fact]
-	public void TimeAndScoreFormats()
+	public void TimeFormat()
 	{
 		Start();
 		G.Load("pasarEscena");
 		var central = C<central>("_Central");
 		Assert.Equal("02:05", central.convertirTiempo(125));
+		Assert.Equal("10:00", central.convertirTiempo(600));
 		Assert.Equal("00:09", central.convertirTiempo(9));
 		Assert.Equal("100:00", central.convertirTiempo(6000));
 	}

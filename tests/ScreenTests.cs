@@ -166,6 +166,7 @@ public class ScreenTests : GameTest
 	[Theory]
 	[InlineData(3, 330, "05:30", 63, "seleccionAvion")]
 	[InlineData(6, 700, "11:40", 15, "historia1")]
+	[InlineData(14, 45, "00:45", 560, "historia3")]
 	public void SummaryAddsTheTimeBonusAndMovesOn(int escena, int segundos, string tiempo, int bonus, string siguiente)
 	{
 		Title();

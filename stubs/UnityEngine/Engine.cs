@@ -98,7 +98,7 @@ namespace UnityEngine
 			{
 				if (m.Invoke(mb, args.Length == 0 ? null : args) is IEnumerator e) mb.StartCoroutine(e);
 			}
-			catch (TargetInvocationException ex) { var e = ex.GetBaseException(); Print(e.GetType().Name + ": " + e.Message + " (" + mb.GetType().Name + "." + name + ")" + (Environment.GetEnvironmentVariable("ENGINE_TRACE") != null ? e.StackTrace : "")); }
+			catch (TargetInvocationException ex) { var e = ex.GetBaseException(); Print(e.GetType().Name + ": " + e.Message + " (" + mb.GetType().Name + "." + name + ")"); }
 		}
 
 		/// <summary>Runs one frame: Start, Update, coroutines, triggers, LateUpdate, OnGUI, then the
