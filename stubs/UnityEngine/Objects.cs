@@ -51,7 +51,6 @@ namespace UnityEngine
 			if (!prefab) Engine.objects.Add(this);
 		}
 
-		public GameObject gameObject => this;
 		/// <summary>False hides the object and its children.</summary>
 		public bool active { get => activeSelf; set => activeSelf = value; }
 		public bool activeInHierarchy => activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
@@ -111,7 +110,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		public bool CompareTag(string t) => gameObject.tag == t;
 		public Component GetComponent(Type t) => gameObject.GetComponent(t);
 		public Component GetComponent(string t) => gameObject.GetComponent(t);
@@ -134,9 +132,6 @@ namespace UnityEngine
 		public GUITexture guiTexture => gameObject.guiTexture;
 		public Renderer renderer => GetComponent<Renderer>();
 		public Camera camera => GetComponent<Camera>();
-		public Light light => gameObject.light;
-		public ParticleEmitter particleEmitter => gameObject.particleEmitter;
-		public void SendMessage(string method, object value, SendMessageOptions options) => gameObject.SendMessage(method, value, options);
 	}
 
 	public class Behaviour : Component

@@ -161,12 +161,11 @@ namespace UnityScript.Lang
 	}
 
 	/// <summary>The UnityScript dynamic array.</summary>
-	public class Array : IEnumerable
+	public class Array
 	{
 		readonly List<object> items = new List<object>();
 		public void Add(object value) => items.Add(value);
 		public int length => items.Count;
 		public object this[int i] { get => items[i]; set => items[i] = value; }
-		public IEnumerator GetEnumerator() => items.GetEnumerator();
 	}
 }
