@@ -167,6 +167,10 @@ public class AccountTests : GameTest
 		Assert.Equal(1, Pref("estadoEscena1"));
 		Assert.Equal("You are not registered. To save your progress, ", Text(".ObtenerVariables"));
 		Assert.True(Drew("register here"));
+		G.Click("register here");
+		G.Frames(1);
+		Assert.Equal("Login", Scene);
+		Assert.Null(GameObject.Find(".ObtenerVariables"));
 
 		SignIn();
 		G.Frames(2);
@@ -175,7 +179,8 @@ public class AccountTests : GameTest
 		Assert.Equal(8, Pref("missileAmmo"));
 		PlayerPrefs.SetInt("missileAmmo", 12);
 		PlayerPrefs.SetInt("estadoEscena2", 2);
-		G.Send(".ObtenerVariables", "almacenarParametrosJuego", null);
+		G.Load("seleccionAvion");
+		G.Click("Select Aircraft"); // syncs to the server
 		G.Send(".ObtenerVariables", "enviarLogro", "9");
 		G.Send(".ObtenerVariables", "comprarItem", "2");
 		Assert.Equal("Sorry, you don't have enough Symelia Gold to buy this.", Text(".ObtenerVariables"));
