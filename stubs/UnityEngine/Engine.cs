@@ -131,13 +131,13 @@ namespace UnityEngine
 				MarkDestroyed(go);
 				objects.Remove(go);
 				go.transform.parent?.children.Remove(go.transform);
-				foreach (var c in go.GetComponentsInChildrenAll()) objects.Remove(c);
+				foreach (var d in Descendants(go)) objects.Remove(d);
 			}
 			else if (o is Component c) { c.destroyed = true; c.gameObject.components.Remove(c); }
 		}
 
-		static IEnumerable<GameObject> GetComponentsInChildrenAll(this GameObject go) =>
-			go.transform.children.SelectMany(t => new[] { t.gameObject }.Concat(t.gameObject.GetComponentsInChildrenAll()));
+		static IEnumerable<GameObject> Descendants(GameObject go) =>
+			go.transform.children.SelectMany(t => new[] { t.gameObject }.Concat(Descendants(t.gameObject)));
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
@@ -210,8 +210,9 @@ namespace UnityEngine
 			foreach (var pair in map.ToList())
 				if (pair.Key is Component from && !(from is Transform))
 					for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
-						foreach (var f in t.GetFields(Flags | BindingFlags.DeclaredOnly).Where(f => t != typeof(MonoBehaviour)))
-							f.SetValue(pair.Value, Remap(f.GetValue(from), map));
+						if (t != typeof(MonoBehaviour)) // its started flag stays fresh
+							foreach (var f in t.GetFields(Flags | BindingFlags.DeclaredOnly))
+								f.SetValue(pair.Value, Remap(f.GetValue(from), map));
 			if (!building && clone.activeInHierarchy)
 				foreach (var pair in map.ToList()) if (pair.Value is MonoBehaviour mb) Awake(mb);
 			return original is GameObject ? clone : map[original];
