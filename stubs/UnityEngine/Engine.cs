@@ -28,7 +28,7 @@ namespace UnityEngine
 
 		public static void Print(string line) { Log.Add(line); Console.WriteLine(line); }
 
-		internal static IEnumerable<GameObject> Live() => objects.Where(g => g.activeInHierarchy).ToList();
+		internal static IEnumerable<GameObject> Live() => objects.Where(g => g.activeInHierarchy);
 		/// <summary>Every object of the scene in creation order, inactive ones too.</summary>
 		public static IReadOnlyList<GameObject> Objects => objects;
 
@@ -65,7 +65,8 @@ namespace UnityEngine
 			if (name == null) return;
 			Action build = FindScene(name);
 			if (build == null) { Print("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings."); return; }
-			foreach (var go in objects.Where(g => !Kept(g)).ToList()) { MarkDestroyed(go); objects.Remove(go); }
+			foreach (var go in objects.Where(g => !Kept(g))) MarkDestroyed(go);
+			objects.RemoveAll(g => g.destroyed);
 			Application.loadedLevelName = name;
 			Time.levelStart = Time.time;
 			int first = objects.Count;
@@ -121,6 +122,7 @@ namespace UnityEngine
 			Input.EndFrame();
 			foreach (var o in destroyQueue.ToList()) Remove(o);
 			destroyQueue.Clear();
+			objects.RemoveAll(g => g.destroyed);
 			ApplyLoad();
 		}
 
@@ -129,15 +131,10 @@ namespace UnityEngine
 			if (o is GameObject go)
 			{
 				MarkDestroyed(go);
-				objects.Remove(go);
 				go.transform.parent?.children.Remove(go.transform);
-				foreach (var d in Descendants(go)) objects.Remove(d);
 			}
 			else if (o is Component c) { c.destroyed = true; c.gameObject.components.Remove(c); }
 		}
-
-		static IEnumerable<GameObject> Descendants(GameObject go) =>
-			go.transform.children.SelectMany(t => new[] { t.gameObject }.Concat(Descendants(t.gameObject)));
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
