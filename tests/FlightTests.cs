@@ -19,9 +19,7 @@ public class FlightTests : GameTest
 		g.Frames(1);
 	}
 
-	static Transform Nave => GameObject.Find("nave").transform;
 	static comportamientoNave Comp => C<comportamientoNave>("nave");
-	static int Count(string name) => Engine.Objects.Count(o => o.name == name && o.activeInHierarchy);
 
 	[Fact]
 	public void FliesTurnsBoostsAndFires()

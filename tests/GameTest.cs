@@ -76,4 +76,6 @@ public abstract class GameTest : IDisposable
 	protected static bool Printed(string part) => Engine.Log.Any(l => l.Contains(part));
 	protected static string Scene => Application.loadedLevelName;
 	protected static int Pref(string key) => PlayerPrefs.GetInt(key);
+	protected static Transform Nave => GameObject.Find("nave").transform;
+	protected static int Count(string name) => Engine.Objects.Count(o => o.name == name);
 }

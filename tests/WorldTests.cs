@@ -7,8 +7,6 @@ using Xunit;
 /// detector, cameras, pointer, convoy and scene dressing.</summary>
 public class WorldTests : GameTest
 {
-	static Transform Nave => GameObject.Find("nave").transform;
-	static int Count(string name) => Engine.Objects.Count(o => o.name == name);
 
 	/// <summary>Runs frames one at a time and counts the distinct objects of that name that appeared.</summary>
 	int Spawned(string name, int frames)
