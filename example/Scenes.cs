@@ -294,7 +294,7 @@ namespace Example
 
 			// Ground and water
 			Obj("suelo", 0, -50, 0, tag: "suelo").Add<Collider>(c => c.size = new Vector3(1000, 100, 1000));
-			Obj("Nighttime Water", 0, 0.5f, 260, tag: "agua").Add<Water>().gameObject.Add<Collider>(c => c.size = new Vector3(400, 1, 100));
+			Obj("Nighttime Water", 0, 0.5f, -60, tag: "agua").Add<Water>().gameObject.Add<Collider>(c => c.size = new Vector3(400, 1, 100));
 
 			// Targets: a building ahead, one with a turret, a hangar that feeds the spawner
 			GameObject edificio = Edificio("edificio", 0, 0, 40, 100, explosion);
@@ -305,10 +305,10 @@ namespace Example
 			torreta.Add<revisionObjetoPrincipal>(r => r.objetoARevisar = torreBase.transform);
 
 			// Enemy aircraft on waypoints, a UFO, a spawner and a convoy
-			Transform[] patrulla = new[] { (60f, 50f, 90f), (-60f, 50f, 90f), (-60f, 50f, 150f), (60f, 50f, 150f) }
+			Transform[] patrulla = new[] { (80f, 50f, 60f), (-80f, 50f, 60f), (-80f, 50f, 180f), (80f, 50f, 180f) }
 				.Select((p, i) => Obj("patrulla" + (i + 1), p.Item1, p.Item2, p.Item3).transform).ToArray();
 			Transform[] despegue = new[] { Obj("despegue1", -70, 10, 100).transform, Obj("despegue2", -70, 40, 130).transform };
-			Avion("enemigo", 60, 50, 120, 1, new Transform[0], patrulla, explosion, fuego, itemEnergia);
+			Avion("enemigo", 0, 50, 180, 1, new Transform[0], patrulla, explosion, fuego, itemEnergia);
 			Avion("ufo", -40, 45, -40, 1, new Transform[0], patrulla, explosion, fuego, itemMisiles)
 				.Add<comportamientoUFO>().gameObject.Add<AudioSource>();
 			GameObject[] tipos = new[] { "avionA", "avionB" }.Select(n => Engine.MakePrefab(Avion(n, 0, 0, 0, 0, new Transform[0], patrulla, explosion, fuego, null))).ToArray();

@@ -346,10 +346,10 @@ public class comportamientoNave : MonoBehaviour {
 	}
 	public virtual void activarMusica (int act)
 	{
-		// Music is only turned on if the separate "sonidoActivo" preference is 1. Turning it off
-		// sets the camera's volume to 0 unconditionally.
+		// Music is only turned on while the "sonidoActivo" preference is 1, on by default. Turning
+		// it off sets the camera's volume to 0 unconditionally.
 		if (1 == act) {
-			if (1 == PlayerPrefs.GetInt ("sonidoActivo")) {
+			if (1 == PlayerPrefs.GetInt ("sonidoActivo", 1)) {
 				Boo.Lang.Runtime.RuntimeServices.SetProperty (((object)UnityEngine.Camera.main.GetComponent ("AudioSource")), "volume", 1);
 			}
 		} else {

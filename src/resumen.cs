@@ -79,6 +79,7 @@ public class resumen : MonoBehaviour
 			// The scene is marked state 2 and the bonus is added before saving, so the stored
 			// total already includes it.
 			PlayerPrefs.SetInt(RuntimeServices.op_Addition("estadoEscena", nivelActual), 2);
+			PlayerPrefs.SetInt("nivel", checked(nivelActual + 1));
 			PlayerPrefs.SetInt("points", checked(PlayerPrefs.GetInt("points") + puntosTiempo));
 			UnityRuntimeServices.Invoke(GameObject.Find(".ObtenerVariables").GetComponent("obtenerVariables"), "almacenarParametrosJuego", new object[0], typeof(MonoBehaviour));
 			UnityRuntimeServices.Invoke(GameObject.Find(".ObtenerVariables").GetComponent("obtenerVariables"), "actualizarPuntos", new object[0], typeof(MonoBehaviour));

@@ -116,6 +116,8 @@ public class FlightTests : GameTest
 		G.Click("Music");
 		Assert.Equal(0, Pref("musica"));
 		Assert.Equal(0f, C<AudioSource>("Main Camera").volume);
+		G.Click("Music");
+		Assert.Equal(1f, C<AudioSource>("Main Camera").volume);
 		Assert.True(Drew("Reg. Control(c)"));
 		G.Axis("Control", 1); G.Frames(1); G.Axis("Control", 0); G.Frames(2);
 		Assert.True(Drew("Adv. Control(c)"));
@@ -160,6 +162,11 @@ public class FlightTests : GameTest
 		Assert.Equal(2, C<central>("_Central").vidas);
 		Assert.DoesNotContain(Scenes.Live<GUITexture>(), t => t.transform.parent?.name == "pantalla");
 		Assert.Equal(1, Count("explosion(Clone)"));
+
+		G.Frames(160); // respawned
+		Nave.position = new Vector3(0, 1.5f, -100);
+		G.Frames(1); // into the water, above the ground
+		Assert.Equal(1, C<central>("_Central").vidas);
 	}
 
 	[Fact]

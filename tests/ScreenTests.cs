@@ -213,14 +213,28 @@ public class ScreenTests : GameTest
 		Assert.Equal(new Rect(102, 298, 60, 60), medallas[0].pixelInset);
 		Assert.Equal(new Rect(186, 226, 60, 60), medallas[6].pixelInset);
 
-		PlayerPrefs.SetInt("nivel", 3);
-		G.Click("Retry");
-		Assert.Equal(1, Pref("reintentar"));
-		Assert.Equal("Escena2", Scene);
+		PlayerPrefs.SetInt("escenaActual", 5);
+		G.Load("Resumen");
+		G.Click("Continue...");
 		G.Load("mostrarLogros");
-		PlayerPrefs.SetInt("nivel", 6);
 		G.Click("Continue");
 		Assert.Equal("FinJuego", Scene);
+	}
+
+	[Fact]
+	public void AchievementsContinueAndRetryFollowTheLevelPassed()
+	{
+		Level(before: () => PlayerPrefs.SetInt("escenaActual", 1));
+		FlightTests.KillTargets(G);
+		G.Frames(250);
+		G.Click("Continue...");
+		G.Load("mostrarLogros");
+		G.Click("Continue");
+		Assert.Equal("Escena2", Scene);
+		G.Load("mostrarLogros");
+		G.Click("Retry");
+		Assert.Equal(1, Pref("reintentar"));
+		Assert.Equal("Escena1", Scene);
 	}
 
 	[Fact]
@@ -268,7 +282,7 @@ public class ScreenTests : GameTest
 		Assert.Equal("Escena1", Scene);
 
 		G.Load("pasarEscena");
-		G.Click("PLAY in fastest quality     ");
+		G.Click("PLAY in fastest quality");
 		Assert.Equal("Escena1", Scene);
 		Assert.Equal(QualityLevel.Fastest, QualitySettings.currentLevel);
 

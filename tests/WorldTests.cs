@@ -26,6 +26,10 @@ public class WorldTests : GameTest
 		G.Frames(20);
 		Assert.Equal(8, Vector3.Distance(p, enemigo.transform.position), 1); // 20 units a second
 		Assert.Equal(1, enemigo.estado);
+		G.Frames(30);
+		Assert.InRange(enemigo.transform.eulerAngles.y, 20, 60); // turning right, to its first patrol point behind it
+		G.Frames(525);
+		Assert.InRange(enemigo.transform.eulerAngles.y, 240, 290); // past it, heading west for the second
 		Nave.position = enemigo.transform.position + new Vector3(0, -10, -60);
 		G.Frames(1);
 		Assert.Equal(2, enemigo.estado);
@@ -140,7 +144,7 @@ public class WorldTests : GameTest
 		G.Frames(1);
 		Assert.Null(GameObject.Find("misilEnemigo"));
 
-		var misil = ((GameObject)Object.Instantiate(nave.misil, new Vector3(0, 50, 0), Quaternion.identity)).GetComponent<comportamientoMisil>();
+		var misil = ((GameObject)Object.Instantiate(nave.misil, new Vector3(0, 50, 60), Quaternion.identity)).GetComponent<comportamientoMisil>();
 		misil.locked = enemigo;
 		G.Frames(20);
 		Vector3 hacia = (enemigo.transform.position - misil.transform.position).normalized;

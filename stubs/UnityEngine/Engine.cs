@@ -94,12 +94,17 @@ namespace UnityEngine
 			var key = (mb.GetType(), name);
 			if (!methods.TryGetValue(key, out var m))
 				methods[key] = m = mb.GetType().GetMethods(Flags).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
-			if (m == null) return;
+			if (m != null) Call(mb, m, args);
+		}
+
+		/// <summary>Calls the method; an IEnumerator result starts as a coroutine, and an exception is logged and play goes on.</summary>
+		internal static void Call(MonoBehaviour mb, MethodInfo m, object[] args)
+		{
 			try
 			{
 				if (m.Invoke(mb, args.Length == 0 ? null : args) is IEnumerator e) mb.StartCoroutine(e);
 			}
-			catch (TargetInvocationException ex) { var e = ex.GetBaseException(); Print(e.GetType().Name + ": " + e.Message + " (" + mb.GetType().Name + "." + name + ")"); }
+			catch (TargetInvocationException ex) { var e = ex.GetBaseException(); Print(e.GetType().Name + ": " + e.Message + " (" + mb.GetType().Name + "." + m.Name + ")"); }
 		}
 
 		/// <summary>Runs one frame: Start, Update, coroutines, triggers, LateUpdate, OnGUI, then the

@@ -16,7 +16,7 @@ namespace UnityEngine
 		static int typeIndex, fields;
 		static string typeText;
 
-		/// <summary>The next pass: the button or toggle with this caption (text, GUIContent text or texture name) is clicked.</summary>
+		/// <summary>The next pass: the button or toggle with this caption (text, GUIContent text or texture name, trailing spaces aside) is clicked.</summary>
 		public static void QueueClick(string caption) => clickCaption = caption;
 		/// <summary>The next pass: a click at GUI coordinates (y down from the top).</summary>
 		public static void QueueClickAt(float x, float y) => clickPoint = new Vector2(x, y);
@@ -38,7 +38,7 @@ namespace UnityEngine
 			pass.Add(kind + " " + r + " \"" + caption + "\"");
 			var mouse = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 			if (tip != null && r.Contains(mouse)) tooltip = tip;
-			if (clickCaption != null && clickCaption == caption) { clickCaption = null; return true; }
+			if (clickCaption != null && clickCaption == caption?.TrimEnd()) { clickCaption = null; return true; }
 			if (clickPoint is Vector2 p && r.Contains(p)) { clickPoint = null; return true; }
 			return false;
 		}

@@ -84,7 +84,7 @@ namespace UnityEngine
 		public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Live().Where(g => g.tag == tag).ToArray();
 
 		public void SendMessage(string method) => SendMessage(method, null, SendMessageOptions.RequireReceiver);
-		/// <summary>Calls the method on every script of the object, with one parameter or none; an IEnumerator result starts as a coroutine.</summary>
+		/// <summary>Calls the method on every script of the object, with one parameter or none, as the frame loop calls its scripts.</summary>
 		public void SendMessage(string method, object value, SendMessageOptions options)
 		{
 			bool found = false;
@@ -96,8 +96,7 @@ namespace UnityEngine
 				var ps = m.GetParameters();
 				// A page sends its argument as text; numbers are converted to the parameter's type.
 				object arg = ps.Length == 1 && ps[0].ParameterType.IsPrimitive && value is IConvertible ? Convert.ChangeType(value, ps[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) : value;
-				object r = m.Invoke(mb, ps.Length == 1 ? new[] { arg } : null);
-				if (r is IEnumerator e) mb.StartCoroutine(e);
+				Engine.Call(mb, m, ps.Length == 1 ? new[] { arg } : new object[0]);
 			}
 			if (!found && options == SendMessageOptions.RequireReceiver)
 				Debug.Log("SendMessage " + method + " has no receiver!");
