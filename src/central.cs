@@ -124,6 +124,7 @@ public class central : MonoBehaviour
 		if (msg.golpe >= msg.enemigo.GetComponent<comportamientoEnergia>().energia)
 		{
 			destruido = true;
+			destruidoTiempoActual = 0;
 			puntosActuales += msg.enemigo.GetComponent<comportamientoEnergia>().points;
 		}
 
@@ -135,6 +136,7 @@ public class central : MonoBehaviour
 		if (msg.golpe >= msg.edificio.GetComponent<comportamientoEnergia>().energia)
 		{
 			destruido = true;
+			destruidoTiempoActual = 0;
 			puntosActuales += msg.edificio.GetComponent<comportamientoEnergia>().points;
 		}
 
@@ -177,8 +179,10 @@ public class central : MonoBehaviour
 		if (vidas <= 0)
 		{
 			// Counts time after the last life is lost; the defeat image shows for muertoTiempo
-			// seconds, then plane selection loads.
-			muertoTiempoActual += Time.deltaTime;
+			// seconds, then plane selection loads. OnGUI runs for several events a frame, so the
+			// time is counted on the repaint alone.
+			if (Event.current.type == EventType.Repaint)
+				muertoTiempoActual += Time.deltaTime;
 			if (muertoTiempoActual < muertoTiempo)
 				GUI.Box(new Rect(Screen.width / 2 - 100, Screen.height / 2 - 130, 200, 50), youLost, GUIStyle.none);
 			else
@@ -188,7 +192,8 @@ public class central : MonoBehaviour
 		if (destruido)
 		{
 			GUI.Box(new Rect(Screen.width / 2 - 75, Screen.height / 2 + 65, 150, 25), targetDestroyed, GUIStyle.none);
-			destruidoTiempoActual += Time.deltaTime;
+			if (Event.current.type == EventType.Repaint)
+				destruidoTiempoActual += Time.deltaTime;
 			// The "target destroyed" banner stays up for destruidoTiempo seconds after the last
 			// kill.
 			if (destruidoTiempoActual > destruidoTiempo)

@@ -59,11 +59,10 @@ public class comportamientoAvionEnemigo : MonoBehaviour {
 				if ((Vector3.Distance(transform.position, waypointActual.position) < 8.0)) {
 					idWaypointActual =  checked ((idWaypointActual + 1));
 					if ((idWaypointActual >= waypointsDespegue.Length)) {
-						// Index resets so patrol starts at waypointsPatrulla[0], but
-						// waypointActual still points at the last take-off waypoint until it is
-						// reached.
+						// Index resets so patrol starts at waypointsPatrulla[0], if there is one.
 						estado = 1;
 						idWaypointActual = 0;
+						if (waypointsPatrulla.Length > 0) waypointActual = waypointsPatrulla[idWaypointActual];
 					}
 					else{
 						waypointActual = waypointsDespegue[idWaypointActual];

@@ -81,8 +81,8 @@ public class comportamientoCamara2 : MonoBehaviour {
 					foreach (GUITexture cabeza in GameObject.Find("pantalla").GetComponentsInChildren(typeof(GUITexture))) {
 						cabeza.enabled = camaraDentro;
 					}
-					if (!camaraDentro) {
-						// look is used without a null check here.
+					// With no target yet, the outside view waits for the focus choice to place it.
+					if (!camaraDentro && look != null) {
 						transform.position = -1.0f * transform.forward + 0.05f * transform.up + look.position;
 					}
 				}

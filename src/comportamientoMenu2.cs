@@ -55,7 +55,7 @@ public class comportamientoMenu2 : MonoBehaviour
 					GUI.Label(new Rect(160, 60, 170, 30), "Game Paused");
 					if (GUI.Button(new Rect(120, 100, 170, 30), "Instructions"))
 					{
-						submenuIndice = 2;
+						submenuIndice = 3;
 					}
 					if (GUI.Button(new Rect(120, 140, 170, 30), "Quality"))
 					{
@@ -108,6 +108,16 @@ public class comportamientoMenu2 : MonoBehaviour
 					if (GUI.Button(new Rect(120, 230, 170, 30), "Fantastic"))
 					{
 						QualitySettings.currentLevel = QualityLevel.Fantastic;
+						visible = false;
+						new MessageJuegoPausa(false);
+						submenuIndice = 0;
+					}
+					break;
+				case 3:
+					GUI.Label(new Rect(120, 100, 190, 175), "Destroy all green and red dots in your radar. When 'Locking' appears and become 'Locked', missiles will follow the target.\n\n- W, S, A, D to move.\n- G machinegun.\n- H missile.\n- J turbo.");
+					// Like a quality choice, Back returns straight to play.
+					if (GUI.Button(new Rect(120, 300, 170, 30), "Back"))
+					{
 						visible = false;
 						new MessageJuegoPausa(false);
 						submenuIndice = 0;

@@ -37,7 +37,7 @@ public class comportamientoMisil : MonoBehaviour {
 		tiempoHumoActual = tiempoHumoActual + Time.deltaTime;
 		tiempoActivo -= Time.deltaTime;
 		
-		// direccion runs first so it can move locked before the steering reads it.
+		// direccion runs first so it can retarget locked before the steering reads it.
 		if ((direccion() && tiempoActivo < 0 )) {
 			var dirWaypointSiguiente = (locked.transform.position - transform.position) ;
 			transform.forward = Vector3.Lerp (transform.forward, dirWaypointSiguiente, (fuerzaSeguimiento) * Time.deltaTime);
@@ -81,9 +81,9 @@ public class comportamientoMisil : MonoBehaviour {
 			
 			
 			if ((player != null && menor < distanciaActivo)) {
-				// Moves the locked object itself onto the nearest player; with distanciaActivo
-				// 100, only players within 100 units are tracked.
-				locked.transform.position = player.transform.position;
+				// Retargets the missile at the nearest player; with distanciaActivo 100, only
+				// players within 100 units are tracked.
+				locked = player;
 				return true;
 			}
 		}else {

@@ -92,6 +92,8 @@ public class comportamientoNave : MonoBehaviour {
 	public virtual void Awake ()
 	{
 		invertido = PlayerPrefs.GetInt ("invertido", 1);
+		// The toggle starts as the saved sign, so its first GUI pass keeps the preference.
+		invertido_b = (invertido == -1);
 		avion = PlayerPrefs.GetInt ("avion", 1);
 		radar = PlayerPrefs.GetInt ("radar", 0);
 		detector = PlayerPrefs.GetInt ("detector", 0);
@@ -240,7 +242,7 @@ public class comportamientoNave : MonoBehaviour {
 		int i4;
 		for (i4 = ((System.Array)(data1)).Length; i1 < i4; ++i1) {
 			GUITexture o = data1 [i1];
-			UnityEngine.Object.Destroy (o);
+			UnityEngine.Object.Destroy (o.gameObject);
 		}
 		mirasEnEnemigos = (((GUITexture[])(new GUITexture[(mirasEnEnemigos.Length + 1)])));
 		int i2 = 0;

@@ -78,6 +78,9 @@ public class comportamientoUFO : MonoBehaviour{
 						tiempoStopActual = 0;
 						tiempoVueloActual = 0;
 					}
+				}else{
+					// Mientras vuela hacia el player, recupera la velocidad que una pausa detuvo.
+					componente.velocidadVuelo = velocidadVuelo;
 				}
 			}
 		}else{

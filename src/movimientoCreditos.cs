@@ -16,9 +16,9 @@ public class movimientoCreditos : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		// The credits text rises by velocidad pixels per second; it is moved inside OnGUI, so it
-		// advances once per GUI event rather than once per frame.
-		float num = ((Component)this).gameObject.guiText.pixelOffset.y + velocidad * Time.deltaTime;
+		// The credits text rises by velocidad pixels per second; OnGUI runs for several events a
+		// frame, so it moves on the repaint alone.
+		float num = ((Component)this).gameObject.guiText.pixelOffset.y + (Event.current.type == EventType.Repaint ? velocidad * Time.deltaTime : 0f);
 		Vector2 pixelOffset = ((Component)this).gameObject.guiText.pixelOffset;
 		float num2 = (pixelOffset.y = num);
 		Vector2 vector2;

@@ -29,9 +29,9 @@ public class nm : MonoBehaviour {
             yield return www;
 
             string datos = www.text;
-            // "-1" means no open session, which makes OnGUI draw the login form; any other reply
-            // is read as a profile.
-            if(datos == "-1"){
+            // "-1", or a failed request, means no open session, which makes OnGUI draw the login
+            // form; any other reply is read as a profile.
+            if(datos == "-1" || !string.IsNullOrEmpty(www.error)){
                 logueado = false;
             }
             else{
@@ -145,7 +145,8 @@ public class nm : MonoBehaviour {
                             string[] t = email.Split("@"[0]);
                             string[] x = email.Split("."[0]);
 
-                            if(t.Length == 2 && x.Length == 2 && t[0] != string.Empty && t[1] != string.Empty && x[0] != string.Empty && x[1] != string.Empty){
+                            // Dots may stand in the name and the domain, e.g. jo.e@mail.co.uk.
+                            if(t.Length == 2 && x.Length >= 2 && t[0] != string.Empty && t[1] != string.Empty && x[0] != string.Empty && x[x.Length - 1] != string.Empty){
                                 mensaje.text = "Processing...";
                                 StartCoroutine(register(nom, user, pass, email));
                             }

@@ -20,6 +20,8 @@ public class obtenerVariables : MonoBehaviour
 	public GUITexture texturaLevelUp;
 	private int anchoLevelUp;
 	private string mensajeBarraInferior = string.Empty;
+	// los parametros se obtuvieron de la base de datos (o no habia); solo entonces se pueden guardar
+	private bool parametrosObtenidos;
 	
 	public virtual new IEnumerator Start()
 	{
@@ -124,7 +126,8 @@ public class obtenerVariables : MonoBehaviour
 	// guarda el estado de las variables del juego en la base de datos
 	public virtual new IEnumerator almacenarParametrosJuego()
 	{
-		if (PlayerPrefs.GetInt("id") != -1 && activarSymeliaSystem)
+		// si no se obtuvieron, subir los valores locales borraria el progreso guardado
+		if (PlayerPrefs.GetInt("id") != -1 && activarSymeliaSystem && parametrosObtenidos)
 		{
 			string entrada = string.Empty;
 			WWWForm form = new WWWForm();
@@ -298,6 +301,7 @@ public class obtenerVariables : MonoBehaviour
 						PlayerPrefs.SetInt("controlFacil", System.Convert.ToInt32(datos[30]));
 						PlayerPrefs.SetInt("avionExtra1", System.Convert.ToInt32(datos[31]));
 					}
+					parametrosObtenidos = true;
 				}
 			}
 		}
@@ -381,6 +385,11 @@ public class obtenerVariables : MonoBehaviour
 	{
 		WWW w1 = new WWW("http://www.arcade-portal.example/administrador/operacionesJuego.php?operacion=11&idJuego=" + PlayerPrefs.GetInt("idJuego") + "&idUsuario=" + PlayerPrefs.GetInt("id"));
 		yield return w1;
+		if (w1.error != null)
+		{
+			gameObject.guiText.text = "error: " + w1.error;
+			yield break;
+		}
 		string retorno = w1.text;
 		print(("retorno " + retorno));
 		int puntos = System.Convert.ToInt32(retorno);
@@ -456,6 +465,12 @@ public class obtenerVariables : MonoBehaviour
 			print(("registrar experiencia " + exp));
 			WWW w1 = new WWW("http://www.arcade-portal.example/administrador/operacionesJuego.php?operacion=6&idJuego=" + PlayerPrefs.GetInt("idJuego") + "&idUsuario=" + PlayerPrefs.GetInt("id") + "&exp=" + exp);
 			yield return w1;
+			// si la peticion falla no se registro nada
+			if (w1.error != null)
+			{
+				gameObject.guiText.text = "error: " + w1.error;
+				yield break;
+			}
 			PlayerPrefs.SetInt("experiencia", PlayerPrefs.GetInt("experiencia") + exp);
 			string datos = w1.text;
 			// si devuelve algo distinto a '-1' muestra el texturaLevelUp
@@ -472,7 +487,7 @@ public class obtenerVariables : MonoBehaviour
 	{
 		if (logsHabilitados)
 		{
-			WWW w1 = new WWW("http://www.arcade-portal.example/administrador/operacionesJuego.php?operacion=4&idJuego=" + PlayerPrefs.GetInt("idJuego") + "&mensaje=" + mensaje + "&idUsuario=" + PlayerPrefs.GetInt("id"));
+			WWW w1 = new WWW("http://www.arcade-portal.example/administrador/operacionesJuego.php?operacion=4&idJuego=" + PlayerPrefs.GetInt("idJuego") + "&mensaje=" + System.Uri.EscapeDataString(mensaje) + "&idUsuario=" + PlayerPrefs.GetInt("id"));
 			yield return w1;
 		}
 	}

@@ -7,7 +7,7 @@ public class prueba : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		Rect screenRect = new Rect(400f, 100f, 100f, 30f);
-		// Both buttons set Fantastic quality and differ only in the scene they load.
+		// "alta" plays Escena1 at the highest quality, "baja" plays Escena1a at the lowest.
 		if (GUI.Button(screenRect, "alta"))
 		{
 			QualitySettings.currentLevel = QualityLevel.Fantastic;
@@ -16,7 +16,7 @@ public class prueba : MonoBehaviour
 		screenRect = new Rect(400f, 200f, 100f, 30f);
 		if (GUI.Button(screenRect, "baja"))
 		{
-			QualitySettings.currentLevel = QualityLevel.Fantastic;
+			QualitySettings.currentLevel = QualityLevel.Fastest;
 			Application.LoadLevel("Escena1a");
 		}
 	}

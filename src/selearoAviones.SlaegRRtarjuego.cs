@@ -62,14 +62,14 @@ public class seleccionAvionesAvion : MonoBehaviour
     public virtual void Update()
     {
         // A new drift target is picked every 30 frames, within ±1.3 on x and y around the start
-        // position.
+        // position, at the start z.
         ciclo = checked(ciclo + 1);
         if (checked(ciclo % 30) == 0)
         {
             vectorRandom = vectorInicial + new Vector3(
                 UnityEngine.Random.Range(-1.3f, 1.3f),
                 UnityEngine.Random.Range(-1.3f, 1.3f),
-                transform.position.z
+                0f
             );
         }
         // The factor 0.1*deltaTime is small, so the model drifts slowly and rarely reaches a

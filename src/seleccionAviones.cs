@@ -423,7 +423,7 @@ public class seleccionAviones : MonoBehaviour
             && GUI.Button(
                 checked(new Rect(Screen.width - 85, Screen.height - 105, 50f, 20f)),
                 new GUIContent(
-                    "300pts",
+                    "400pts",
                     "This enable you to use the advance air control by pressing 'c' and return to your normal control pressing 'c' again. This control is very useful on an air fight."
                 )
             )

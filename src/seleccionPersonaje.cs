@@ -33,9 +33,9 @@ public class seleccionPersonaje : MonoBehaviour
         personajeActual = PlayerPrefs.GetInt("personaje", 0);
         nPersonajes = personajes.Length;
         // Pilots are placed on a circle of radius radio in the XZ plane with y unchanged. Slot i
-        // sits at angle (i+1)*360/n + (2*current+1)*180/n degrees. 0.017444445 converts degrees to
-        // radians. With n=3 and current=0, slot 0 is at 180° = (0, -radio), which faces the
-        // camera. Integer division shifts the angles slightly when n doesn't divide 360.
+        // sits at angle (i+1)*360/n - (2*current-1)*180/n degrees. 0.017444445 converts degrees to
+        // radians. With n=3, slot current is at 180° = (0, -radio), which faces the camera.
+        // Integer division shifts the angles slightly when n doesn't divide 360.
         int num = checked(nPersonajes - 1);
         int num2 = 0;
         while (true)
@@ -50,7 +50,7 @@ public class seleccionPersonaje : MonoBehaviour
                     * Mathf.Sin(
                         checked(
                             checked(num2 + 1) * 360 / nPersonajes
-                                + (2 * personajeActual + 1) * 180 / nPersonajes
+                                - (2 * personajeActual - 1) * 180 / nPersonajes
                         ) * 0.017444445f
                     ),
                 personajes[num2].position.y,
@@ -58,7 +58,7 @@ public class seleccionPersonaje : MonoBehaviour
                     * Mathf.Cos(
                         checked(
                             checked(num2 + 1) * 360 / nPersonajes
-                                + (2 * personajeActual + 1) * 180 / nPersonajes
+                                - (2 * personajeActual - 1) * 180 / nPersonajes
                         ) * 0.017444445f
                     )
             );
@@ -77,7 +77,7 @@ public class seleccionPersonaje : MonoBehaviour
                 * Mathf.Sin(
                     checked(
                         checked(i + 1) * 360 / nPersonajes
-                            + (2 * personajeActual + 1) * 180 / nPersonajes
+                            - (2 * personajeActual - 1) * 180 / nPersonajes
                     ) * 0.017444445f
                 );
             Vector3 position = personajes[i].position;
@@ -88,7 +88,7 @@ public class seleccionPersonaje : MonoBehaviour
                     * Mathf.Cos(
                         checked(
                             checked(i + 1) * 360 / nPersonajes
-                                + (2 * personajeActual + 1) * 180 / nPersonajes
+                                - (2 * personajeActual - 1) * 180 / nPersonajes
                         ) * 0.017444445f
                     )
             );

@@ -53,6 +53,7 @@ public class spawnerAviones : MonoBehaviour
 			if (!funcionar())
 			{
 				Destroy((Object)((Component)this).gameObject);
+				return;
 			}
 			spawn(tipoActual);
 			resetearReloj();

@@ -59,6 +59,7 @@ public class AccountTests : GameTest
 		Assert.Equal("The email address is not valid", Register("joe", "a", "a", "joe.mail.example"));
 		Assert.Equal("The username ann is already taken, please choose another one.", Register("ann", "a", "a", "new@mail.x"));
 		Assert.Equal("You already registered the same email.", Register("joe", "a", "a", "ann@mail.example"));
+		Assert.Equal("You have been registered.", Register("jo", "a", "a", "jo.e@mail.co.uk"));
 		Assert.Equal("You have been registered.", Register("joe", "a", "a", "joe@mail.x"));
 		Assert.True(nm.loginPage);
 	}
@@ -206,6 +207,21 @@ public class AccountTests : GameTest
 		var v = C<obtenerVariables>(".ObtenerVariables");
 		Assert.Equal(2, v.estadoLogros[System.Array.IndexOf(v.idLogros, 9)]);
 		Assert.Contains(Server.Logs, l => l == "Usuario bob ha comprado el item id: 2");
+
+		// After a start whose data request failed, a sync uploads nothing over the saved progress.
+		Start();
+		G.Frames(1);
+		G.Type(1, "bob"); G.Type(2, "pw");
+		G.Click("Login");
+		G.Frames(1);
+		System.Environment.SetEnvironmentVariable("WWW_SERVER", "http://127.0.0.1:1");
+		G.Frames(12);
+		System.Environment.SetEnvironmentVariable("WWW_SERVER", "http://127.0.0.1:" + Server.Port);
+		G.Load("seleccionAvion");
+		G.Click("Select Aircraft");
+		SignIn(register: false);
+		G.Frames(2);
+		Assert.Equal(2, Pref("estadoEscena2"));
 	}
 
 	[Fact]
@@ -213,12 +229,14 @@ public class AccountTests : GameTest
 	{
 		Start();
 		G.Frames(1);
-		Assert.True(Printed("IndexOutOfRangeException")); // the first reply is read as a profile
+		Assert.True(Drew("Play as Guest")); // no session: the login form
 		Assert.Equal("Login", Scene);
 		PlayerPrefs.SetInt("id", 5);
 		G.Load("Titulo");
 		G.Frames(3);
 		Assert.StartsWith("error: ", Text(".ObtenerVariables"));
+		G.Frames(10);
+		Assert.False(Printed("Exception"));
 	}
 
 	[Fact]

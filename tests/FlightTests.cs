@@ -128,6 +128,11 @@ public class FlightTests : GameTest
 		G.Frames(10);
 		Assert.InRange(Nave.eulerAngles.z, 300, 340);
 		Assert.InRange(Nave.eulerAngles.y, 1, 30);
+
+		Level(before: () => PlayerPrefs.SetInt("invertido", -1)); // saved earlier, and kept
+		G.Frames(2);
+		Assert.Equal(-1, Pref("invertido"));
+		Assert.Contains(GUI.LastPass, l => l.StartsWith("Toggle(on)") && l.Contains("Invert control"));
 	}
 
 	[Fact]

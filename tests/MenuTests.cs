@@ -115,6 +115,12 @@ public class MenuTests : GameTest
 		G.Click("Menu");
 		Assert.True(blur.enabled);
 		Assert.True(Drew("Game Paused"));
+		G.Click("Instructions");
+		G.Frames(1);
+		Assert.Contains(GUI.LastPass, l => l.Contains("W, S, A, D to move"));
+		G.Click("Back");
+		Assert.False(blur.enabled); // back to play
+		G.Click("Menu");
 		G.Click("Music and Sound On/off");
 		Assert.False(C<AudioSource>("Main Camera").enabled);
 		G.Click("Quality");

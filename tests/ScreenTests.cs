@@ -50,15 +50,23 @@ public class ScreenTests : GameTest
 		G.Frames(1);
 		Assert.Equal("Ace of the north.", Text("descripcionPersonaje"));
 		var piloto = GameObject.Find("piloto1").transform;
-		Assert.Equal(0, piloto.position.x, 1);
-		Assert.Equal(-5, piloto.position.z, 1); // the chosen pilot faces the camera
+		void Faces(string name) // the chosen pilot faces the camera
+		{
+			Vector3 p = GameObject.Find(name).transform.position;
+			Assert.Equal(0, p.x, 1);
+			Assert.Equal(-5, p.z, 1);
+		}
+		Faces("piloto1");
 		G.Click("flechaIzq");
 		Assert.Equal("The veteran.", Text("descripcionPersonaje"));
 		G.Frames(100);
-		Assert.True(piloto.position.x > 1); // turned away
+		Assert.True(piloto.position.x < -1); // turned away
+		Faces("piloto3");
 		G.Click("flechaDer");
 		G.Click("flechaDer");
 		Assert.Equal("Fast and fearless.", Text("descripcionPersonaje"));
+		G.Frames(100);
+		Faces("piloto2");
 		G.Click("Select Pilot");
 		Assert.Equal(1, Pref("personaje"));
 		Assert.Equal("seleccionAvion", Scene);
@@ -88,7 +96,7 @@ public class ScreenTests : GameTest
 		Assert.Equal(1, Pref("radar"));
 		G.Click("400pts");
 		Assert.Equal(1, Pref("detector"));
-		G.ClickAt(520, 350); // advanced control: shown as 300, charged 400
+		G.Click("400pts"); // advanced control, shown as it is charged
 		Assert.Equal(1, Pref("controlFacil"));
 		Assert.Equal(2000 - 50 - 30 - 500 - 300 - 400 - 400, Pref("points"));
 		G.Frames(1);
@@ -102,6 +110,8 @@ public class ScreenTests : GameTest
 		Vector3 inicio = GameObject.Find("avion2").transform.position;
 		G.Frames(60);
 		Assert.NotEqual(inicio, GameObject.Find("avion2").transform.position);
+		G.Frames(240);
+		Assert.InRange(GameObject.Find("avion2").transform.position.z, 9, 11); // hovers near its start
 		G.Click("Select Aircraft");
 		Assert.Equal(1, Pref("avion"));
 		Assert.Equal("mapa", Scene);
@@ -308,7 +318,7 @@ public class ScreenTests : GameTest
 		G.Axis("Vertical", 0);
 		G.Click("baja");
 		Assert.Equal("Escena1a", Scene);
-		Assert.Equal(QualityLevel.Fantastic, QualitySettings.currentLevel);
+		Assert.Equal(QualityLevel.Fastest, QualitySettings.currentLevel);
 		G.Load("prueba");
 		G.Axis("Jump", 1);
 		G.Frames(1);

@@ -138,6 +138,13 @@ public class WorldTests : GameTest
 		var enemy = C<comportamientoMisil>("misilEnemigo");
 		Assert.Same(GameObject.Find("nave"), enemy.locked);
 		Assert.False(enemy.direccion()); // 110 away, beyond 100
+		var otro = new GameObject("otro") { tag = "Player" };
+		otro.transform.position = new Vector3(0, 30, -200);
+		Vector3 p = Nave.position;
+		Assert.True(enemy.direccion());
+		Assert.Same(otro, enemy.locked); // the nearest player, the ship left where it is
+		Assert.Equal(p, Nave.position);
+		Object.Destroy(otro);
 		Nave.position = new Vector3(0, 30, -180);
 		Assert.True(enemy.direccion());
 		Object.Instantiate(C<comportamientoDetector>("nave").flares, enemy.transform.position, Quaternion.identity);
@@ -280,8 +287,10 @@ public class WorldTests : GameTest
 		G.Click("Menu");
 		Assert.True(C<BlurEffect>("Main Camera").enabled && C<BlurEffect>("camaraMisil").enabled);
 		G.Click("Back to the Game");
-		G.Axis("Interior", 1); G.Frames(1); G.Axis("Interior", 0); G.Frames(1);
 		cam.look = null;
+		G.Axis("Interior", 1); G.Frames(1); G.Axis("Interior", 0); G.Frames(1);
+		Assert.False(cam.camaraDentro);
+		Assert.False(Printed("NullReferenceException")); // outside with no target yet
 		for (int i = 0; i < 300 && cam.look == null; i++) { Nave.position = new Vector3(0, 30, -120); G.Frames(1); }
 		Assert.True(Time.timeSinceLevelLoad > 5);
 		Assert.Same(Nave, cam.look);

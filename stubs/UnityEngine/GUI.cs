@@ -68,6 +68,16 @@ namespace UnityEngine
 		}
 	}
 
+	public enum EventType { Repaint }
+
+	/// <summary>The event that an OnGUI call handles: the stand-in's one pass a frame takes the queued
+	/// input and draws, so it is always a repaint.</summary>
+	public class Event
+	{
+		public static readonly Event current = new Event();
+		public EventType type => EventType.Repaint;
+	}
+
 	public class GUIContent
 	{
 		public string text, tooltip;
