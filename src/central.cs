@@ -86,7 +86,7 @@ public class central : MonoBehaviour
 
 	public void Start()
 	{
-		// EJ20: escuchando varios mensajes
+		// escuchando varios mensajes
 		Messenger.instance.Listen("edificioGolpe", this);
 		Messenger.instance.Listen("enemigoGolpe", this);
 		Messenger.instance.Listen("naveGolpe", this);
@@ -203,7 +203,7 @@ public class central : MonoBehaviour
 			}
 		}
 
-		// EJ0: mostrando el panel de instrucciones
+		// mostrando el panel de instrucciones
 		if (intro)
 		{
 			if (!pausa)
