@@ -32,9 +32,9 @@ public class comportamientoAvionEnemigo : MonoBehaviour {
 		if (estado == 1) {
 			waypointActual = waypointsPatrulla[idWaypointActual];
 		}
-		GameObject finalObject = GameObject.FindWithTag("Player");
-		if ((finalObject != null)) {
-			player = finalObject.transform;
+		GameObject jugador = GameObject.FindWithTag("Player");
+		if ((jugador != null)) {
+			player = jugador.transform;
 		}
 	}
 	

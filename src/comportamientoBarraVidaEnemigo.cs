@@ -12,10 +12,10 @@ public class comportamientoBarraVidaEnemigo : MonoBehaviour {
 	
 	
 	public virtual void  Awake (){
-		GameObject finalObject = GameObject.FindWithTag("Player");
+		GameObject jugador = GameObject.FindWithTag("Player");
 		
-		if ((finalObject != null)) {
-			miNave = finalObject.transform;
+		if ((jugador != null)) {
+			miNave = jugador.transform;
 		}
 			
 		
@@ -30,14 +30,9 @@ public class comportamientoBarraVidaEnemigo : MonoBehaviour {
 		// Only updated within 900 units of the player.
 		if ((miNave != null && Vector3.Distance (transform.position, miNave.position) < 900)) {
 			energiaActual = System.Convert.ToSingle (componente.energia);
-			float finalScale = (escalaInicial * energiaActual / energiaInicial);
-			Vector3 finalObject2 = transform.localScale;
-			
-			
-			finalObject2.x = finalScale;
-			
-			Vector3 scale = finalObject2;
-			this.transform.localScale = scale;
+			Vector3 escala = transform.localScale;
+			escala.x = escalaInicial * energiaActual / energiaInicial;
+			transform.localScale = escala;
 			transform.LookAt(miNave);
 			// Tilts the bar after LookAt so its face points at the player.
 			transform.Rotate (90.0f, 0.0f, 0.0f);

@@ -15,10 +15,10 @@ public class comportamientoCamara2 : MonoBehaviour {
 	
 	public virtual void  _JuegoSonido ( MessageJuegoSonido msg   ){
 		sonidoActivo = msg.activo;
-		AudioSource finalObject = (AudioSource)gameObject.GetComponent(typeof(AudioSource));
+		AudioSource sonido = (AudioSource)gameObject.GetComponent(typeof(AudioSource));
 		
-		if ((finalObject != null)) {
-			finalObject.enabled = sonidoActivo;
+		if ((sonido != null)) {
+			sonido.enabled = sonidoActivo;
 		}
 	}
 	
@@ -100,13 +100,13 @@ public class comportamientoCamara2 : MonoBehaviour {
 
 	public virtual Transform  seleccionarFoco (){
 		Transform res = null;
-		GameObject[] finalObject = GameObject.FindGameObjectsWithTag("Player");
-		int num = (finalObject != null)?finalObject.Length:0;
+		GameObject[] jugadores = GameObject.FindGameObjectsWithTag("Player");
+		int nJugadores = (jugadores != null)?jugadores.Length:0;
 
-		if (num > 0) {
+		if (nJugadores > 0) {
 			// Wraps foco to 0 once it passes the number of players.
-			if (foco >= num) foco = 0; 
-			res = finalObject[foco].transform;
+			if (foco >= nJugadores) foco = 0; 
+			res = jugadores[foco].transform;
 		}
 		return res;
 	}

@@ -30,70 +30,65 @@ public class resumen : MonoBehaviour
 	public virtual void Awake()
 	{
 		nivelActual = PlayerPrefs.GetInt("escenaActual");
-		print(RuntimeServices.op_Addition(nivelActual, " awake"));
+		print(nivelActual + " awake");
 		// The bonus scales with level and speed of finishing. At 600 s or more the clamp gives 0.
 		// At 60 s or less it gives 300. For level 3 at 330 s, 300*270/540 = 150, so 3*10*170/80 =
 		// 63 by integer division.
-		puntosTiempo = UnityBuiltins.parseInt(checked(nivelActual * 10 * (20 + Mathf.Clamp(300 * (600 - PlayerPrefs.GetInt(RuntimeServices.op_Addition("tiempoEscena", nivelActual))) / 540, 0, 300))) / 80);
+		puntosTiempo = nivelActual * 10 * (20 + Mathf.Clamp(300 * (600 - PlayerPrefs.GetInt("tiempoEscena" + nivelActual)) / 540, 0, 300)) / 80;
 	}
 
 	public virtual string convertirTiempo(int segundos)
 	{
 		// Formats as MM:SS, zero-padded; 125 gives "02:05". Minutes are not capped, so 6000 s
 		// gives "100:00".
-		int num = segundos / 60;
+		int minutos = segundos / 60;
 		segundos %= 60;
-		string text = string.Empty;
-		string text2;
+		string textoSegundos;
 		if (segundos < 10)
 		{
-			text2 = RuntimeServices.op_Addition("0", segundos);
+			textoSegundos = "0" + segundos;
 		}
 		else
 		{
-			text2 = RuntimeServices.op_Addition(string.Empty, segundos);
+			textoSegundos = string.Empty + segundos;
 		}
-		text = text2;
-		string text3 = string.Empty;
-		string text4;
-		if (num < 10)
+		string textoMinutos;
+		if (minutos < 10)
 		{
-			text4 = RuntimeServices.op_Addition("0", num);
+			textoMinutos = "0" + minutos;
 		}
 		else
 		{
-			text4 = RuntimeServices.op_Addition(string.Empty, num);
+			textoMinutos = string.Empty + minutos;
 		}
-		text3 = text4;
-		return RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, text3), ":"), text);
+		return textoMinutos + ":" + textoSegundos;
 	}
 
 	public virtual void OnGUI()
 	{
-		textoTiempo.text = convertirTiempo(PlayerPrefs.GetInt(RuntimeServices.op_Addition("tiempoEscena", nivelActual)));
-		textoTiempoPoints.text = RuntimeServices.op_Addition(string.Empty, puntosTiempo);
-		textoEscenaPoints.text = RuntimeServices.op_Addition(string.Empty, PlayerPrefs.GetInt("points"));
-		textoTotalPoints.text = RuntimeServices.op_Addition(string.Empty, checked(PlayerPrefs.GetInt("points") + puntosTiempo));
-		if (GUI.Button(checked(new Rect(Screen.width - 170, Screen.height - 40, 160f, 20f)), "Continue..."))
+		textoTiempo.text = convertirTiempo(PlayerPrefs.GetInt("tiempoEscena" + nivelActual));
+		textoTiempoPoints.text = string.Empty + puntosTiempo;
+		textoEscenaPoints.text = string.Empty + PlayerPrefs.GetInt("points");
+		textoTotalPoints.text = string.Empty + (PlayerPrefs.GetInt("points") + puntosTiempo);
+		if (GUI.Button(new Rect(Screen.width - 170, Screen.height - 40, 160f, 20f), "Continue..."))
 		{
 			// The scene is marked state 2 and the bonus is added before saving, so the stored
 			// total already includes it.
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("estadoEscena", nivelActual), 2);
-			PlayerPrefs.SetInt("nivel", checked(nivelActual + 1));
-			PlayerPrefs.SetInt("points", checked(PlayerPrefs.GetInt("points") + puntosTiempo));
+			PlayerPrefs.SetInt("estadoEscena" + nivelActual, 2);
+			PlayerPrefs.SetInt("nivel", nivelActual + 1);
+			PlayerPrefs.SetInt("points", PlayerPrefs.GetInt("points") + puntosTiempo);
 			UnityRuntimeServices.Invoke(GameObject.Find(".ObtenerVariables").GetComponent("obtenerVariables"), "almacenarParametrosJuego", new object[0], typeof(MonoBehaviour));
 			UnityRuntimeServices.Invoke(GameObject.Find(".ObtenerVariables").GetComponent("obtenerVariables"), "actualizarPuntos", new object[0], typeof(MonoBehaviour));
-			int nivel = nivelActual;
 			// Levels 6, 12 and 14 go to a story scene; all others go to plane selection.
-			if (nivel == 6)
+			if (nivelActual == 6)
 			{
 				Application.LoadLevel("historia1");
 			}
-			else if (nivel == 12)
+			else if (nivelActual == 12)
 			{
 				Application.LoadLevel("historia2");
 			}
-			else if (nivel == 14)
+			else if (nivelActual == 14)
 			{
 				Application.LoadLevel("historia3");
 			}
