@@ -76,7 +76,7 @@ public class seleccionAviones : MonoBehaviour
     {
         GUI.Box(
             new Rect(
-                checked(Screen.width / 2 - 290),
+                Screen.width / 2 - 290,
                 40f,
                 nombre[personajeActual].width,
                 nombre[personajeActual].height
@@ -84,25 +84,25 @@ public class seleccionAviones : MonoBehaviour
             nombre[personajeActual],
             GUIStyle.none
         );
-        if (GUI.Button(new Rect(10f, checked(Screen.height - 60), 50f, 30f), flechaIzq))
+        if (GUI.Button(new Rect(10f, Screen.height - 60, 50f, 30f), flechaIzq))
         {
             // Stepping left past the first entry wraps to the last one.
-            personajeActual = checked(personajeActual - 1);
+            personajeActual = personajeActual - 1;
             if (personajeActual < 0)
             {
-                personajeActual = checked(nPersonajes - 1);
+                personajeActual = nPersonajes - 1;
             }
             escribirDescripcion();
         }
         if (
             GUI.Button(
-                checked(new Rect(Screen.width - 60, Screen.height - 60, 50f, 30f)),
+                new Rect(Screen.width - 60, Screen.height - 60, 50f, 30f),
                 flechaDer
             )
         )
         {
             // Stepping right past the last entry wraps to 0.
-            personajeActual = checked(personajeActual + 1);
+            personajeActual = personajeActual + 1;
             if (personajeActual >= nPersonajes)
             {
                 personajeActual = 0;
@@ -111,9 +111,7 @@ public class seleccionAviones : MonoBehaviour
         }
         if (
             GUI.Button(
-                checked(
-                    new Rect(Screen.width / 2 - 100, Screen.height - 60, 200f, 30f)
-                ),
+                new Rect(Screen.width / 2 - 100, Screen.height - 60, 200f, 30f),
                 "Select Aircraft"
             )
         )
@@ -143,210 +141,177 @@ public class seleccionAviones : MonoBehaviour
         if (
             GUI.Button(
                     new Rect(Screen.width / 2 + 215, 82f, 50f, 20f),
-                    ((object)checked((ataque - obtenerValor(personajeActual, 0)) * 50))
+                    ((ataque - obtenerValor(personajeActual, 0)) * 50)
                         + "pts"
             )
             && PlayerPrefs.GetInt("points", 0)
-                >= checked((ataque - obtenerValor(personajeActual, 0)) * 50)
-            && PlayerPrefs.GetInt("ataque" + checked(personajeActual + 1))
+                >= (ataque - obtenerValor(personajeActual, 0)) * 50
+            && PlayerPrefs.GetInt("ataque" + (personajeActual + 1))
                 < 20
         )
         {
             // The level key uses a 1-based aircraft suffix, e.g. "ataque1" for index 0.
             PlayerPrefs.SetInt(
-                "ataque" + checked(personajeActual + 1),
-                checked(
-                    PlayerPrefs.GetInt("ataque" + checked(personajeActual + 1))
-                        + 1
-                )
+                "ataque" + (personajeActual + 1),
+                PlayerPrefs.GetInt("ataque" + (personajeActual + 1))
+                    + 1
             );
             // The price is taken from the field value read before this click, so it matches the
             // price shown on the button.
             PlayerPrefs.SetInt(
                 "points",
-                    checked(
-                        PlayerPrefs.GetInt("points", 0)
-                            - ((ataque - obtenerValor(personajeActual, 0))
-                                * 50)
-                    )
+                PlayerPrefs.GetInt("points", 0)
+                    - ((ataque - obtenerValor(personajeActual, 0))
+                        * 50)
             );
         }
         if (
             GUI.Button(
                     new Rect(Screen.width / 2 + 215, 103f, 50f, 20f),
-                    ((object)checked((defensa - obtenerValor(personajeActual, 1)) * 50))
+                    ((defensa - obtenerValor(personajeActual, 1)) * 50)
                         + "pts"
             )
             && PlayerPrefs.GetInt("points", 0)
-                >= checked((defensa - obtenerValor(personajeActual, 1)) * 50)
-            && PlayerPrefs.GetInt("defensa" + checked(personajeActual + 1))
+                >= (defensa - obtenerValor(personajeActual, 1)) * 50
+            && PlayerPrefs.GetInt("defensa" + (personajeActual + 1))
                 < 20
         )
         {
             PlayerPrefs.SetInt(
-                "defensa" + checked(personajeActual + 1),
-                checked(
-                    PlayerPrefs.GetInt("defensa" + checked(personajeActual + 1))
-                        + 1
-                )
+                "defensa" + (personajeActual + 1),
+                PlayerPrefs.GetInt("defensa" + (personajeActual + 1))
+                    + 1
             );
             PlayerPrefs.SetInt(
                 "points",
-                    checked(
-                        PlayerPrefs.GetInt("points", 0)
-                            - ((defensa - obtenerValor(personajeActual, 1))
-                                * 50)
-                    )
+                PlayerPrefs.GetInt("points", 0)
+                    - ((defensa - obtenerValor(personajeActual, 1))
+                        * 50)
             );
         }
         // Energy and speed use 40 per step. Missile level uses 70 and the others use 50.
         if (
             GUI.Button(
                     new Rect(Screen.width / 2 + 215, 125f, 50f, 20f),
-                    ((object)checked((energia - obtenerValor(personajeActual, 2)) * 40))
+                    ((energia - obtenerValor(personajeActual, 2)) * 40)
                         + "pts"
             )
             && PlayerPrefs.GetInt("points", 0)
-                >= checked((energia - obtenerValor(personajeActual, 2)) * 40)
-            && PlayerPrefs.GetInt("energia" + checked(personajeActual + 1))
+                >= (energia - obtenerValor(personajeActual, 2)) * 40
+            && PlayerPrefs.GetInt("energia" + (personajeActual + 1))
                 < 20
         )
         {
             PlayerPrefs.SetInt(
-                "energia" + checked(personajeActual + 1),
-                checked(
-                    PlayerPrefs.GetInt("energia" + checked(personajeActual + 1))
-                        + 1
-                )
+                "energia" + (personajeActual + 1),
+                PlayerPrefs.GetInt("energia" + (personajeActual + 1))
+                    + 1
             );
             PlayerPrefs.SetInt(
                 "points",
-                    checked(
-                        PlayerPrefs.GetInt("points", 0)
-                            - ((energia - obtenerValor(personajeActual, 2)) * 40)
-                    )
+                PlayerPrefs.GetInt("points", 0)
+                    - ((energia - obtenerValor(personajeActual, 2)) * 40)
             );
         }
         if (
             GUI.Button(
                     new Rect(Screen.width / 2 + 215, 146f, 50f, 20f),
-                    ((object)checked(
-                        (velocidad - obtenerValor(personajeActual, 3)) * 40
-                    )) + "pts"
+                    ((velocidad - obtenerValor(personajeActual, 3)) * 40)
+                        + "pts"
             )
             && PlayerPrefs.GetInt("points", 0)
-                >= checked((velocidad - obtenerValor(personajeActual, 3)) * 40)
+                >= (velocidad - obtenerValor(personajeActual, 3)) * 40
             && PlayerPrefs.GetInt(
-                "velocidad" + checked(personajeActual + 1)
+                "velocidad" + (personajeActual + 1)
             ) < 20
         )
         {
             PlayerPrefs.SetInt(
-                "velocidad" + checked(personajeActual + 1),
-                checked(
-                    PlayerPrefs.GetInt("velocidad" + checked(personajeActual + 1))
-                        + 1
-                )
+                "velocidad" + (personajeActual + 1),
+                PlayerPrefs.GetInt("velocidad" + (personajeActual + 1))
+                    + 1
             );
             PlayerPrefs.SetInt(
                 "points",
-                    checked(
-                        PlayerPrefs.GetInt("points", 0)
-                            - ((velocidad - obtenerValor(personajeActual, 3))
-                                * 40)
-                    )
+                PlayerPrefs.GetInt("points", 0)
+                    - ((velocidad - obtenerValor(personajeActual, 3))
+                        * 40)
             );
         }
         if (
             GUI.Button(
                     new Rect(Screen.width / 2 + 215, 179f, 50f, 20f),
-                    ((object)checked(
-                        (machinegunNivel - obtenerValor(personajeActual, 4)) * 50
-                    )) + "pts"
+                    ((machinegunNivel - obtenerValor(personajeActual, 4)) * 50)
+                        + "pts"
             )
             && PlayerPrefs.GetInt("points", 0)
-                >= checked((machinegunNivel - obtenerValor(personajeActual, 4)) * 50)
+                >= (machinegunNivel - obtenerValor(personajeActual, 4)) * 50
             && PlayerPrefs.GetInt(
-                "machinegunNivel" + checked(personajeActual + 1)
+                "machinegunNivel" + (personajeActual + 1)
             ) < 20
         )
         {
             PlayerPrefs.SetInt(
-                "machinegunNivel" + checked(personajeActual + 1),
-                checked(
-                    PlayerPrefs.GetInt("machinegunNivel" + checked(personajeActual + 1))
-                        + 1
-                )
+                "machinegunNivel" + (personajeActual + 1),
+                PlayerPrefs.GetInt("machinegunNivel" + (personajeActual + 1))
+                    + 1
             );
             PlayerPrefs.SetInt(
                 "points",
-                    checked(
-                        PlayerPrefs.GetInt("points", 0)
-                            - ((machinegunNivel - obtenerValor(personajeActual, 4))
-                                * 50)
-                    )
+                PlayerPrefs.GetInt("points", 0)
+                    - ((machinegunNivel - obtenerValor(personajeActual, 4))
+                        * 50)
             );
         }
         if (
             GUI.Button(
                     new Rect(Screen.width / 2 + 215, 200f, 50f, 20f),
-                    ((object)checked(
-                        (missileNivel - obtenerValor(personajeActual, 5)) * 70
-                    )) + "pts"
+                    ((missileNivel - obtenerValor(personajeActual, 5)) * 70)
+                        + "pts"
             )
             && PlayerPrefs.GetInt("points", 0)
-                >= checked((missileNivel - obtenerValor(personajeActual, 5)) * 70)
+                >= (missileNivel - obtenerValor(personajeActual, 5)) * 70
             && PlayerPrefs.GetInt(
-                "missileNivel" + checked(personajeActual + 1)
+                "missileNivel" + (personajeActual + 1)
             ) < 20
         )
         {
             PlayerPrefs.SetInt(
-                "missileNivel" + checked(personajeActual + 1),
-                checked(
-                    PlayerPrefs.GetInt("missileNivel" + checked(personajeActual + 1))
-                        + 1
-                )
+                "missileNivel" + (personajeActual + 1),
+                PlayerPrefs.GetInt("missileNivel" + (personajeActual + 1))
+                    + 1
             );
             PlayerPrefs.SetInt(
                 "points",
-                    checked(
-                        PlayerPrefs.GetInt("points", 0)
-                            - ((missileNivel - obtenerValor(personajeActual, 5))
-                                * 70)
-                    )
+                PlayerPrefs.GetInt("points", 0)
+                    - ((missileNivel - obtenerValor(personajeActual, 5))
+                        * 70)
             );
         }
         // Bar width is 300 px at the level cap of 20, scaled linearly with integer division. Level
         // 10 gives 150 and level 7 gives 105. The fields are refreshed only after the bars are
         // set, so a purchase appears on the bars in the next OnGUI call.
-        int num = checked(300 * ataque) / 20;
         Rect pixelInset = barraAtaque.guiTexture.pixelInset;
-        pixelInset.width = num;
+        pixelInset.width = 300 * ataque / 20;
         barraAtaque.guiTexture.pixelInset = pixelInset;
-        int num3 = checked(300 * defensa) / 20;
-        Rect pixelInset3 = barraDefensa.guiTexture.pixelInset;
-        pixelInset3.width = num3;
-        barraDefensa.guiTexture.pixelInset = pixelInset3;
-        int num5 = checked(300 * energia) / 20;
-        Rect pixelInset5 = barraEnergia.guiTexture.pixelInset;
-        pixelInset5.width = num5;
-        barraEnergia.guiTexture.pixelInset = pixelInset5;
-        int num7 = checked(300 * velocidad) / 20;
-        Rect pixelInset7 = barraVelocidad.guiTexture.pixelInset;
-        pixelInset7.width = num7;
-        barraVelocidad.guiTexture.pixelInset = pixelInset7;
-        int num9 = checked(300 * machinegunNivel) / 20;
-        Rect pixelInset9 = barraMachinegun.guiTexture.pixelInset;
-        pixelInset9.width = num9;
-        barraMachinegun.guiTexture.pixelInset = pixelInset9;
-        int num11 = checked(300 * missileNivel) / 20;
-        Rect pixelInset11 = barraMisil.guiTexture.pixelInset;
-        pixelInset11.width = num11;
-        barraMisil.guiTexture.pixelInset = pixelInset11;
+        pixelInset = barraDefensa.guiTexture.pixelInset;
+        pixelInset.width = 300 * defensa / 20;
+        barraDefensa.guiTexture.pixelInset = pixelInset;
+        pixelInset = barraEnergia.guiTexture.pixelInset;
+        pixelInset.width = 300 * energia / 20;
+        barraEnergia.guiTexture.pixelInset = pixelInset;
+        pixelInset = barraVelocidad.guiTexture.pixelInset;
+        pixelInset.width = 300 * velocidad / 20;
+        barraVelocidad.guiTexture.pixelInset = pixelInset;
+        pixelInset = barraMachinegun.guiTexture.pixelInset;
+        pixelInset.width = 300 * machinegunNivel / 20;
+        barraMachinegun.guiTexture.pixelInset = pixelInset;
+        pixelInset = barraMisil.guiTexture.pixelInset;
+        pixelInset.width = 300 * missileNivel / 20;
+        barraMisil.guiTexture.pixelInset = pixelInset;
         actualizarIndicadores();
         textoPoints.guiText.text = "You have "
-            + ((object)PlayerPrefs.GetInt("points", 0)) + " points.";
+            + PlayerPrefs.GetInt("points", 0) + " points.";
         // Missile ammo has no cap here. Each click with at least 30 points adds one.
         if (
             GUI.Button(
@@ -354,7 +319,7 @@ public class seleccionAviones : MonoBehaviour
                     new GUIContent(
                         "30pts",
                         "Get an extra missile in your next mission. You currently have "
-                            + ((object)PlayerPrefs.GetInt("missileAmmo")) + " missile."
+                            + PlayerPrefs.GetInt("missileAmmo") + " missile."
                     )
             )
             && PlayerPrefs.GetInt("points", 0) >= 30
@@ -362,16 +327,16 @@ public class seleccionAviones : MonoBehaviour
         {
             PlayerPrefs.SetInt(
                 "missileAmmo",
-                checked(PlayerPrefs.GetInt("missileAmmo") + 1)
+                PlayerPrefs.GetInt("missileAmmo") + 1
             );
-            PlayerPrefs.SetInt("points", checked(PlayerPrefs.GetInt("points", 0) - 30));
+            PlayerPrefs.SetInt("points", PlayerPrefs.GetInt("points", 0) - 30);
         }
         // The ownership check comes before GUI.Button, so the button disappears once the limit is
         // reached instead of just doing nothing.
         if (
             PlayerPrefs.GetInt("machineguns") < 3
             && GUI.Button(
-                checked(new Rect(Screen.width - 85, Screen.height - 180, 50f, 20f)),
+                new Rect(Screen.width - 85, Screen.height - 180, 50f, 20f),
                 new GUIContent(
                     "500pts",
                     "Get an extra machinegun for any of your aircrafts. Maximun 3 in total."
@@ -382,16 +347,16 @@ public class seleccionAviones : MonoBehaviour
         {
             PlayerPrefs.SetInt(
                 "machineguns",
-                checked(PlayerPrefs.GetInt("machineguns", 1) + 1)
+                PlayerPrefs.GetInt("machineguns", 1) + 1
             );
-            PlayerPrefs.SetInt("points", checked(PlayerPrefs.GetInt("points", 0) - 500));
+            PlayerPrefs.SetInt("points", PlayerPrefs.GetInt("points", 0) - 500);
         }
         // Radar, detector and controlFacil are one-time flags stored as 0/1. While the flag is 1,
         // their buttons are not drawn.
         if (
             PlayerPrefs.GetInt("radar") == 0
             && GUI.Button(
-                checked(new Rect(Screen.width - 85, Screen.height - 155, 50f, 20f)),
+                new Rect(Screen.width - 85, Screen.height - 155, 50f, 20f),
                 new GUIContent(
                     "300pts",
                     "This item shows you a radar with all your enemies and objective buildings. Very handy!"
@@ -401,12 +366,12 @@ public class seleccionAviones : MonoBehaviour
         )
         {
             PlayerPrefs.SetInt("radar", 1);
-            PlayerPrefs.SetInt("points", checked(PlayerPrefs.GetInt("points", 0) - 300));
+            PlayerPrefs.SetInt("points", PlayerPrefs.GetInt("points", 0) - 300);
         }
         if (
             PlayerPrefs.GetInt("detector") == 0
             && GUI.Button(
-                checked(new Rect(Screen.width - 85, Screen.height - 130, 50f, 20f)),
+                new Rect(Screen.width - 85, Screen.height - 130, 50f, 20f),
                 new GUIContent(
                     "400pts",
                     "This item make a noise every time you have a enemy missile in your tail. It also shows you a back camera where you can spot it."
@@ -416,12 +381,12 @@ public class seleccionAviones : MonoBehaviour
         )
         {
             PlayerPrefs.SetInt("detector", 1);
-            PlayerPrefs.SetInt("points", checked(PlayerPrefs.GetInt("points", 0) - 400));
+            PlayerPrefs.SetInt("points", PlayerPrefs.GetInt("points", 0) - 400);
         }
         if (
             PlayerPrefs.GetInt("controlFacil") == 0
             && GUI.Button(
-                checked(new Rect(Screen.width - 85, Screen.height - 105, 50f, 20f)),
+                new Rect(Screen.width - 85, Screen.height - 105, 50f, 20f),
                 new GUIContent(
                     "400pts",
                     "This enable you to use the advance air control by pressing 'c' and return to your normal control pressing 'c' again. This control is very useful on an air fight."
@@ -431,7 +396,7 @@ public class seleccionAviones : MonoBehaviour
         )
         {
             PlayerPrefs.SetInt("controlFacil", 1);
-            PlayerPrefs.SetInt("points", checked(PlayerPrefs.GetInt("points", 0) - 400));
+            PlayerPrefs.SetInt("points", PlayerPrefs.GetInt("points", 0) - 400);
         }
         // The tooltip shows the GUIContent text of whichever shop button the pointer is over.
         GUI.Label(new Rect(10f, 0f, 400f, 50f), GUI.tooltip);
@@ -445,19 +410,19 @@ public class seleccionAviones : MonoBehaviour
     /// </summary>
     public virtual int obtenerValor(int avion, int parametro)
     {
-        int[] array = inicialesAvion1;
+        int[] iniciales = inicialesAvion1;
         if (personajeActual == 1)
         {
-            array = inicialesAvion2;
+            iniciales = inicialesAvion2;
         }
         else
         {
             if (personajeActual == 2)
             {
-                array = inicialesAvion3;
+                iniciales = inicialesAvion3;
             }
         }
-        return checked(array[parametro] - 1);
+        return iniciales[parametro] - 1;
     }
 
     /// <summary>
@@ -466,17 +431,17 @@ public class seleccionAviones : MonoBehaviour
     /// </summary>
     public virtual void actualizarIndicadores()
     {
-        ataque = PlayerPrefs.GetInt("ataque" + checked(personajeActual + 1));
-        defensa = PlayerPrefs.GetInt("defensa" + checked(personajeActual + 1));
-        energia = PlayerPrefs.GetInt("energia" + checked(personajeActual + 1));
+        ataque = PlayerPrefs.GetInt("ataque" + (personajeActual + 1));
+        defensa = PlayerPrefs.GetInt("defensa" + (personajeActual + 1));
+        energia = PlayerPrefs.GetInt("energia" + (personajeActual + 1));
         velocidad = PlayerPrefs.GetInt(
-            "velocidad" + checked(personajeActual + 1)
+            "velocidad" + (personajeActual + 1)
         );
         machinegunNivel = PlayerPrefs.GetInt(
-            "machinegunNivel" + checked(personajeActual + 1)
+            "machinegunNivel" + (personajeActual + 1)
         );
         missileNivel = PlayerPrefs.GetInt(
-            "missileNivel" + checked(personajeActual + 1)
+            "missileNivel" + (personajeActual + 1)
         );
     }
 
@@ -487,69 +452,69 @@ public class seleccionAviones : MonoBehaviour
     /// </summary>
     public virtual void escribirDescripcion()
     {
-        int[] array = inicialesAvion1;
+        int[] iniciales = inicialesAvion1;
         if (personajeActual == 1)
         {
-            array = inicialesAvion2;
+            iniciales = inicialesAvion2;
         }
         else
         {
             if (personajeActual == 2)
             {
-                array = inicialesAvion3;
+                iniciales = inicialesAvion3;
             }
         }
-        ataque = array[0];
-        defensa = array[1];
-        energia = array[2];
-        velocidad = array[3];
-        machinegunNivel = array[4];
-        missileNivel = array[5];
+        ataque = iniciales[0];
+        defensa = iniciales[1];
+        energia = iniciales[2];
+        velocidad = iniciales[3];
+        machinegunNivel = iniciales[4];
+        missileNivel = iniciales[5];
         PlayerPrefs.SetInt(
-            "ataque" + checked(personajeActual + 1),
+            "ataque" + (personajeActual + 1),
             Mathf.Max(
                 ataque,
-                PlayerPrefs.GetInt("ataque" + checked(personajeActual + 1))
+                PlayerPrefs.GetInt("ataque" + (personajeActual + 1))
             )
         );
         PlayerPrefs.SetInt(
-            "defensa" + checked(personajeActual + 1),
+            "defensa" + (personajeActual + 1),
             Mathf.Max(
                 defensa,
-                PlayerPrefs.GetInt("defensa" + checked(personajeActual + 1))
+                PlayerPrefs.GetInt("defensa" + (personajeActual + 1))
             )
         );
         PlayerPrefs.SetInt(
-            "energia" + checked(personajeActual + 1),
+            "energia" + (personajeActual + 1),
             Mathf.Max(
                 energia,
-                PlayerPrefs.GetInt("energia" + checked(personajeActual + 1))
+                PlayerPrefs.GetInt("energia" + (personajeActual + 1))
             )
         );
         PlayerPrefs.SetInt(
-            "velocidad" + checked(personajeActual + 1),
+            "velocidad" + (personajeActual + 1),
             Mathf.Max(
                 velocidad,
                 PlayerPrefs.GetInt(
-                    "velocidad" + checked(personajeActual + 1)
+                    "velocidad" + (personajeActual + 1)
                 )
             )
         );
         PlayerPrefs.SetInt(
-            "machinegunNivel" + checked(personajeActual + 1),
+            "machinegunNivel" + (personajeActual + 1),
             Mathf.Max(
                 machinegunNivel,
                 PlayerPrefs.GetInt(
-                    "machinegunNivel" + checked(personajeActual + 1)
+                    "machinegunNivel" + (personajeActual + 1)
                 )
             )
         );
         PlayerPrefs.SetInt(
-            "missileNivel" + checked(personajeActual + 1),
+            "missileNivel" + (personajeActual + 1),
             Mathf.Max(
                 missileNivel,
                 PlayerPrefs.GetInt(
-                    "missileNivel" + checked(personajeActual + 1)
+                    "missileNivel" + (personajeActual + 1)
                 )
             )
         );
@@ -560,13 +525,13 @@ public class seleccionAviones : MonoBehaviour
     {
         // The camera slides along x toward the selected aircraft. With a factor of 4*deltaTime it
         // covers about 4% of the gap per frame at 100 fps.
-        float num = Mathf.Lerp(
+        float posicionX = Mathf.Lerp(
             transform.position.x,
             personajes[personajeActual].position.x,
             4 * Time.deltaTime
         );
         Vector3 position = transform.position;
-        position.x = num;
+        position.x = posicionX;
         transform.position = position;
     }
 }

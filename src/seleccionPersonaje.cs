@@ -36,65 +36,65 @@ public class seleccionPersonaje : MonoBehaviour
         // sits at angle (i+1)*360/n - (2*current-1)*180/n degrees. 0.017444445 converts degrees to
         // radians. With n=3, slot current is at 180° = (0, -radio), which faces the camera.
         // Integer division shifts the angles slightly when n doesn't divide 360.
-        int num = checked(nPersonajes - 1);
-        int num2 = 0;
+        int ultimo = nPersonajes - 1;
+        int i = 0;
         while (true)
         {
-            if (num2 > num)
+            if (i > ultimo)
             {
                 escribirDescripcion();
                 break;
             }
-            personajes[num2].position = new Vector3(
+            personajes[i].position = new Vector3(
                 radio
                     * Mathf.Sin(
-                        checked(
-                            checked(num2 + 1) * 360 / nPersonajes
+                        (
+                            (i + 1) * 360 / nPersonajes
                                 - (2 * personajeActual - 1) * 180 / nPersonajes
                         ) * 0.017444445f
                     ),
-                personajes[num2].position.y,
+                personajes[i].position.y,
                 radio
                     * Mathf.Cos(
-                        checked(
-                            checked(num2 + 1) * 360 / nPersonajes
+                        (
+                            (i + 1) * 360 / nPersonajes
                                 - (2 * personajeActual - 1) * 180 / nPersonajes
                         ) * 0.017444445f
                     )
             );
-            num2 = checked(num2 + 1);
+            i++;
         }
     }
 
     public virtual void Update()
     {
-        int num = checked(nPersonajes - 1);
-        for (int i = 0; i <= num; i = checked(i + 1))
+        int ultimo = nPersonajes - 1;
+        for (int i = 0; i <= ultimo; i++)
         {
             // Each change of personajeActual rotates the whole ring by 360/n degrees, and the Lerp
             // eases every pilot toward its new slot.
-            float num2 = radio
+            float x = radio
                 * Mathf.Sin(
-                    checked(
-                        checked(i + 1) * 360 / nPersonajes
+                    (
+                        (i + 1) * 360 / nPersonajes
                             - (2 * personajeActual - 1) * 180 / nPersonajes
                     ) * 0.017444445f
                 );
             Vector3 position = personajes[i].position;
-            Vector3 vector = new Vector3(
-                num2,
+            Vector3 destino = new Vector3(
+                x,
                 position.y,
                 radio
                     * Mathf.Cos(
-                        checked(
-                            checked(i + 1) * 360 / nPersonajes
+                        (
+                            (i + 1) * 360 / nPersonajes
                                 - (2 * personajeActual - 1) * 180 / nPersonajes
                         ) * 0.017444445f
                     )
             );
             personajes[i].position = Vector3.Lerp(
                 personajes[i].position,
-                vector,
+                destino,
                 4 * Time.deltaTime
             );
         }
@@ -113,23 +113,23 @@ public class seleccionPersonaje : MonoBehaviour
             GUIStyle.none
         );
         // Left wraps to the last pilot and right wraps to the first.
-        if (GUI.Button(new Rect(10f, checked(Screen.height - 60), 50f, 30f), flechaIzq))
+        if (GUI.Button(new Rect(10f, Screen.height - 60, 50f, 30f), flechaIzq))
         {
-            personajeActual = checked(personajeActual - 1);
+            personajeActual = personajeActual - 1;
             if (personajeActual < 0)
             {
-                personajeActual = checked(nPersonajes - 1);
+                personajeActual = nPersonajes - 1;
             }
             escribirDescripcion();
         }
         if (
             GUI.Button(
-                checked(new Rect(Screen.width - 60, Screen.height - 60, 50f, 30f)),
+                new Rect(Screen.width - 60, Screen.height - 60, 50f, 30f),
                 flechaDer
             )
         )
         {
-            personajeActual = checked(personajeActual + 1);
+            personajeActual = personajeActual + 1;
             if (personajeActual >= nPersonajes)
             {
                 personajeActual = 0;
@@ -138,9 +138,7 @@ public class seleccionPersonaje : MonoBehaviour
         }
         if (
             GUI.Button(
-                checked(
-                    new Rect(Screen.width / 2 - 100, Screen.height - 60, 200f, 30f)
-                ),
+                new Rect(Screen.width / 2 - 100, Screen.height - 60, 200f, 30f),
                 "Select Pilot"
             )
         )
