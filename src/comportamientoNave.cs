@@ -156,21 +156,17 @@ public class comportamientoNave : MonoBehaviour {
 		// to int.
 		energiaNave = ((int)((500 + ((1500 * energia) / 20))));
 		Rect c1 = this.barraVida.pixelInset;
-		float f1;
 		// The health bar width scales with the energy level by 0.3 + 0.7·e/20, so level 10 gives
 		// 65% of the designed width. This must happen before anchoBarra is read further down, so
 		// that the scaled width counts as full health.
-		c1.width = f1 = (this.barraVida.pixelInset.width * (0.3F + (0.7F * (energia / 20))));
-		Rect r1;
-		this.barraVida.pixelInset = r1 = c1;
+		c1.width = (this.barraVida.pixelInset.width * (0.3F + (0.7F * (energia / 20))));
+		this.barraVida.pixelInset = c1;
 		// The background bar is scaled by the same factor so it stays the same length as the bar
 		// over it.
 		float v1 = (this.barraVidaFondo.pixelInset.width * (0.3F + (0.7F * (energia / 20))));
 		Rect c2 = this.barraVidaFondo.pixelInset;
-		float f2;
-		c2.width = f2 = v1;
-		Rect r2;
-		this.barraVidaFondo.pixelInset = r2 = c2;
+		c2.width = v1;
+		this.barraVidaFondo.pixelInset = c2;
 		if (1 == PlayerPrefs.GetInt ("controlFacil")) {
 			controlFacil = true;
 		}
@@ -178,17 +174,12 @@ public class comportamientoNave : MonoBehaviour {
 		// example 80 → 144. This runs only once, so it must come after velocidadMaxima has been
 		// computed.
 		velocidadBoost = (velocidadMaxima * (velocidadBoost + 1));
-		GameObject[] obj2;
-		obj2 = GameObject.FindGameObjectsWithTag ("enemigo");
+		GameObject[] enemigos = GameObject.FindGameObjectsWithTag ("enemigo");
 		// Marker widgets are created one per enemy tagged at load time. localizarEnemigos pairs
 		// marker i with tagged object i by index.
-		mirasEnEnemigos = (((GUITexture[])(new GUITexture[((System.Array)(obj2)).Length])));
-		int i1 = 0;
-		GUITexture[] data1;
-		data1 = mirasEnEnemigos;
-		int i4;
-		for (i4 = ((System.Array)(data1)).Length; i1 < i4; ++i1) {
-			data1 [i1] = ((GUITexture)(GUITexture)(UnityEngine.Object.Instantiate (muestraMira)));
+		mirasEnEnemigos = new GUITexture[enemigos.Length];
+		for (int i1 = 0; i1 < mirasEnEnemigos.Length; ++i1) {
+			mirasEnEnemigos [i1] = (GUITexture)UnityEngine.Object.Instantiate (muestraMira);
 		}
 		// The full-health width is taken from the already scaled bar. actualizarBarra scales from
 		// this value.
@@ -227,7 +218,7 @@ public class comportamientoNave : MonoBehaviour {
 			pausa = false;
 			Boo.Lang.Runtime.RuntimeServices.SetProperty (UnityEngine.Camera.main.GetComponent ("comportamientoCamara2"), "activa", true);
 		} else {
-			UnityEngine.Object.Destroy ((this.gameObject as UnityEngine.Object));
+			UnityEngine.Object.Destroy (this.gameObject);
 		}
 	}
 	/// <summary>
@@ -236,21 +227,12 @@ public class comportamientoNave : MonoBehaviour {
 	/// </summary>
 	public virtual void agregarEnemigo ()
 	{
-		int i1 = 0;
-		GUITexture[] data1;
-		data1 = mirasEnEnemigos;
-		int i4;
-		for (i4 = ((System.Array)(data1)).Length; i1 < i4; ++i1) {
-			GUITexture o = data1 [i1];
+		foreach (GUITexture o in mirasEnEnemigos) {
 			UnityEngine.Object.Destroy (o.gameObject);
 		}
-		mirasEnEnemigos = (((GUITexture[])(new GUITexture[(mirasEnEnemigos.Length + 1)])));
-		int i2 = 0;
-		GUITexture[] data2;
-		data2 = mirasEnEnemigos;
-		int i3;
-		for (i3 = ((System.Array)(data2)).Length; i2 < i3; ++i2) {
-			data2 [i2] = ((GUITexture)(GUITexture)(UnityEngine.Object.Instantiate (muestraMira)));
+		mirasEnEnemigos = new GUITexture[mirasEnEnemigos.Length + 1];
+		for (int i1 = 0; i1 < mirasEnEnemigos.Length; ++i1) {
+			mirasEnEnemigos [i1] = (GUITexture)UnityEngine.Object.Instantiate (muestraMira);
 		}
 	}
 	public virtual void actualizarBarra ()
@@ -258,16 +240,13 @@ public class comportamientoNave : MonoBehaviour {
 		// The width is proportional to remaining health, using integer math. For example, with a
 		// 200 px bar, 1000 of 2000 health gives 100 px. Negative health after a big hit is clamped
 		// to 0 so the width never goes negative.
-		int f1 = ((int)(((anchoBarra * energiaNave) / energiaInicial)));
-		if (f1 < 0) {
-			f1 = 0;
+		int ancho = (anchoBarra * energiaNave) / energiaInicial;
+		if (ancho < 0) {
+			ancho = 0;
 		}
-		int value1 = f1;
 		Rect c1 = this.barraVida.pixelInset;
-		float f2;
-		c1.width = f2 = value1;
-		Rect r1;
-		this.barraVida.pixelInset = r1 = c1;
+		c1.width = ancho;
+		this.barraVida.pixelInset = c1;
 	}
 	public virtual void OnDamage (float golpe)
 	{
@@ -329,7 +308,7 @@ public class comportamientoNave : MonoBehaviour {
 				// (2·t) mod 1 rounds to 0 for the first half of each half-second, so the warning
 				// blinks on and off every quarter second.
 				if (Mathf.RoundToInt ((2 * Time.timeSinceLevelLoad) % 1) == 0) {
-					GUI.Box (((Rect)(new Rect ((((int)(UnityEngine.Screen.width / 2)) - 75), (((int)(UnityEngine.Screen.height / 2)) - 90), 150, 25))), goDown, GUIStyle.none);
+					GUI.Box (new Rect (UnityEngine.Screen.width / 2 - 75, UnityEngine.Screen.height / 2 - 90, 150, 25), goDown, GUIStyle.none);
 				}
 			}
 		}
@@ -341,7 +320,7 @@ public class comportamientoNave : MonoBehaviour {
 				UnityScript.Lang.UnityRuntimeServices.Invoke (this.transform.Find ("collider").GetComponent ("colisionador"), "destruirNave", new object[] {  }, typeof(MonoBehaviour));
 			} else {
 				if (Mathf.RoundToInt ((2 * Time.timeSinceLevelLoad) % 1) == 0) {
-					GUI.Box (((Rect)(new Rect ((((int)(UnityEngine.Screen.width / 2)) - 75), (((int)(UnityEngine.Screen.height / 2)) - 110), 150, 25))), goBack, GUIStyle.none);
+					GUI.Box (new Rect (UnityEngine.Screen.width / 2 - 75, UnityEngine.Screen.height / 2 - 110, 150, 25), goBack, GUIStyle.none);
 				}
 			}
 		}
@@ -403,125 +382,103 @@ public class comportamientoNave : MonoBehaviour {
 				}
 				// Firing a missile always consumes the lock, so the next missile needs a new
 				// lock-on.
-				locked = (null);
-				locking = (null);
+				locked = null;
+				locking = null;
 				tiempoMisilActual = 0;
 				misiles = (misiles - 1);
 			}
 			// Regular mode: pitch follows Vertical (sign set by invertido) and yaw follows
 			// Horizontal directly. Roll is only a visual bank.
 			if (!controlFacilActivo) {
-				this.transform.Rotate (((Vector3)(Vector3.right * invertido * Input.GetAxis ("Vertical") * anguloSmooth * Time.deltaTime)));
+				this.transform.Rotate (Vector3.right * invertido * Input.GetAxis ("Vertical") * anguloSmooth * Time.deltaTime);
 				float f1 = (this.transform.eulerAngles.y + anguloSmooth * Input.GetAxis ("Horizontal") * Time.deltaTime);
 				Vector3 v1;
 				v1 = this.transform.eulerAngles;
-				float f2;
-				v1.y = f2 = f1;
-				Vector3 r1;
-				this.transform.eulerAngles = r1 = v1;
+				v1.y = f1;
+				this.transform.eulerAngles = v1;
 				// Bank is added only while roll is within ±90° (z < 90 or z > 270), so the
 				// aircraft never banks past vertical.
 				if (!(Input.GetAxis ("Horizontal") >= 0) && (this.transform.eulerAngles.z > 270 || !(this.transform.eulerAngles.z >= 90))) {
 					float f3 = (this.transform.eulerAngles.z - anguloSmooth * Input.GetAxis ("Horizontal") * Time.deltaTime);
 					Vector3 v2;
 					v2 = this.transform.eulerAngles;
-					float f4;
-					v2.z = f4 = f3;
-					Vector3 r2;
-					this.transform.eulerAngles = r2 = v2;
+					v2.z = f3;
+					this.transform.eulerAngles = v2;
 				}
 				if (!(Input.GetAxis ("Horizontal") <= 0) && (this.transform.eulerAngles.z > 270 || !(this.transform.eulerAngles.z >= 90))) {
 					float f5 = (this.transform.eulerAngles.z - anguloSmooth * Input.GetAxis ("Horizontal") * Time.deltaTime);
 					Vector3 v3;
 					v3 = this.transform.eulerAngles;
-					float f6;
-					v3.z = f6 = f5;
-					Vector3 r3;
-					this.transform.eulerAngles = r3 = v3;
+					v3.z = f5;
+					this.transform.eulerAngles = v3;
 				}
 				// With no stick input, roll eases back to level. Angles above 260 lerp towards 360
 				// instead of 0 so the shorter way round is taken.
 				if (Input.GetAxis ("Horizontal") == 0) {
-					int value1 = 0;
+					int zObjetivo = 0;
 					if (!(this.transform.eulerAngles.z <= 260)) {
-						value1 = 360;
+						zObjetivo = 360;
 					}
-					float f7 = ((float)(Mathf.Lerp (this.transform.eulerAngles.z, value1, 3 * Time.deltaTime)));
+					float f7 = Mathf.Lerp (this.transform.eulerAngles.z, zObjetivo, 3 * Time.deltaTime);
 					Vector3 v4;
 					v4 = this.transform.eulerAngles;
-					float f8;
-					v4.z = f8 = f7;
-					Vector3 r4;
-					this.transform.eulerAngles = r4 = v4;
+					v4.z = f7;
+					this.transform.eulerAngles = v4;
 				}
 				// Pitch readings between 270 and 280, and between 80 and 90, are snapped to 280
 				// and 80. This keeps regular mode within about ±80° of level.
 				if (!(this.transform.eulerAngles.x >= 280)) {
 					if (!(this.transform.eulerAngles.x <= 270)) {
-						int value2 = 280;
 						Vector3 v5;
 						v5 = this.transform.eulerAngles;
-						float f9;
-						v5.x = f9 = value2;
-						Vector3 r5;
-						this.transform.eulerAngles = r5 = v5;
+						v5.x = 280;
+						this.transform.eulerAngles = v5;
 					}
 				}
 				if (!(this.transform.eulerAngles.x <= 80)) {
 					if (!(this.transform.eulerAngles.x >= 90)) {
-						int value3 = 80;
 						Vector3 v6;
 						v6 = this.transform.eulerAngles;
-						float f10;
-						v6.x = f10 = value3;
-						Vector3 r6;
-						this.transform.eulerAngles = r6 = v6;
+						v6.x = 80;
+						this.transform.eulerAngles = v6;
 					}
 				}
 			} else {
 				// Advanced mode: the stick pitches and rolls the aircraft, at 1.5× and 2× the base
 				// rate, and heading changes come from the bank angle below.
-				this.transform.Rotate (((Vector3)(new Vector3 ((anguloSmooth * 1.5F * invertido * Input.GetAxis ("Vertical") * Time.deltaTime), (0.0F), (-anguloSmooth * 2 * Input.GetAxis ("Horizontal") * Time.deltaTime)))));
+				this.transform.Rotate (new Vector3 (anguloSmooth * 1.5F * invertido * Input.GetAxis ("Vertical") * Time.deltaTime, 0.0F, -anguloSmooth * 2 * Input.GetAxis ("Horizontal") * Time.deltaTime));
 				anguloY = this.transform.eulerAngles.z;
 				// Exactly vertical pitch is skipped because yaw and roll are not distinct there.
 				if ((this.transform.eulerAngles.x != 90) && (this.transform.eulerAngles.x != 270)) {
 					// The turn rate is proportional to the bank. 90° of roll gives 50°/s, and the
 					// sign follows which side is down, so at 45° the heading drifts 25°/s.
 					if (!(anguloY >= 90)) {
-						float f11 = (this.transform.eulerAngles.y - 50 * ((float)anguloY) / 90 * Time.deltaTime);
+						float f11 = (this.transform.eulerAngles.y - 50 * anguloY / 90 * Time.deltaTime);
 						Vector3 v7;
 						v7 = this.transform.eulerAngles;
-						float f12;
-						v7.y = f12 = f11;
-						Vector3 r7;
-						this.transform.eulerAngles = r7 = v7;
+						v7.y = f11;
+						this.transform.eulerAngles = v7;
 					}
 					if (!(anguloY < 90) && !(anguloY > 180)) {
-						float f13 = (this.transform.eulerAngles.y - 50 * ((float)(180 - anguloY)) / 90 * Time.deltaTime);
+						float f13 = (this.transform.eulerAngles.y - 50 * (180 - anguloY) / 90 * Time.deltaTime);
 						Vector3 v8;
 						v8 = this.transform.eulerAngles;
-						float f14;
-						v8.y = f14 = f13;
-						Vector3 r8;
-						this.transform.eulerAngles = r8 = v8;
+						v8.y = f13;
+						this.transform.eulerAngles = v8;
 					}
 					if (!(anguloY <= 180) && !(anguloY > 270)) {
-						float f15 = (this.transform.eulerAngles.y - 50 * ((float)(180 - anguloY)) / 90 * Time.deltaTime);
+						float f15 = (this.transform.eulerAngles.y - 50 * (180 - anguloY) / 90 * Time.deltaTime);
 						Vector3 v9;
 						v9 = this.transform.eulerAngles;
-						float f16;
-						v9.y = f16 = f15;
-						Vector3 r9;
-						this.transform.eulerAngles = r9 = v9;
+						v9.y = f15;
+						this.transform.eulerAngles = v9;
 					}
 					if (!(anguloY <= 270)) {
-						float f17 = (this.transform.eulerAngles.y + 50 * ((float)(360 - anguloY)) / 90 * Time.deltaTime);
+						float f17 = (this.transform.eulerAngles.y + 50 * (360 - anguloY) / 90 * Time.deltaTime);
 						Vector3 v10;
 						v10 = this.transform.eulerAngles;
-						float f18;
-						v10.y = f18 = f17;
-						Vector3 r10;
-						this.transform.eulerAngles = r10 = v10;
+						v10.y = f17;
+						this.transform.eulerAngles = v10;
 					}
 				}
 			}
@@ -539,7 +496,7 @@ public class comportamientoNave : MonoBehaviour {
 				velocidadActual = velocidadMaxima;
 			}
 			// The aircraft always moves forward. There is no throttle below top speed.
-			this.transform.position = ((Vector3)(this.transform.position + this.transform.forward * velocidadActual * Time.deltaTime));
+			this.transform.position = this.transform.position + this.transform.forward * velocidadActual * Time.deltaTime;
 			if (locked == null) {
 				GameObject.Find ("display").guiText.text = string.Empty;
 			} else {
@@ -548,17 +505,13 @@ public class comportamientoNave : MonoBehaviour {
 				float value4 = ((float)(UnityEngine.Camera.main.WorldToScreenPoint (locked.transform.position).x - 300));
 				Rect c3;
 				c3 = this.muestraMira.guiTexture.pixelInset;
-				float f19;
-				c3.x = f19 = value4;
-				Rect r11;
-				this.muestraMira.guiTexture.pixelInset = r11 = c3;
+				c3.x = value4;
+				this.muestraMira.guiTexture.pixelInset = c3;
 				float value5 = ((float)(UnityEngine.Camera.main.WorldToScreenPoint (locked.transform.position).y - 225));
 				Rect c4;
 				c4 = this.muestraMira.guiTexture.pixelInset;
-				float f20;
-				c4.y = f20 = value5;
-				Rect r12;
-				this.muestraMira.guiTexture.pixelInset = r12 = c4;
+				c4.y = value5;
+				this.muestraMira.guiTexture.pixelInset = c4;
 			}
 		}
 	}
@@ -585,50 +538,38 @@ public class comportamientoNave : MonoBehaviour {
 				x = Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator ("op_Subtraction", UnityScript.Lang.UnityRuntimeServices.GetProperty (t, "x"), (this.miraEnLocking.guiTexture.pixelInset.width / 2));
 				Rect c5;
 				c5 = this.miraEnLocking.guiTexture.pixelInset;
-				float f1;
-				c5.x = f1 = ((float)(Boo.Lang.Runtime.RuntimeServices.UnboxSingle (x)));
-				Rect r13;
-				this.miraEnLocking.guiTexture.pixelInset = r13 = c5;
+				c5.x = Boo.Lang.Runtime.RuntimeServices.UnboxSingle (x);
+				this.miraEnLocking.guiTexture.pixelInset = c5;
 				object y;
 				y = Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator ("op_Subtraction", UnityScript.Lang.UnityRuntimeServices.GetProperty (t, "y"), (this.miraEnLocking.guiTexture.pixelInset.height / 2));
 				Rect c6;
 				c6 = this.miraEnLocking.guiTexture.pixelInset;
-				float f2;
-				c6.y = f2 = ((float)(Boo.Lang.Runtime.RuntimeServices.UnboxSingle (y)));
-				Rect r14;
-				this.miraEnLocking.guiTexture.pixelInset = r14 = c6;
+				c6.y = Boo.Lang.Runtime.RuntimeServices.UnboxSingle (y);
+				this.miraEnLocking.guiTexture.pixelInset = c6;
 			} else {
 				float value6 = ((float)((0 - UnityEngine.Screen.width) / 2) - this.miraEnLocking.guiTexture.pixelInset.width);
 				Rect c7;
 				c7 = this.miraEnLocking.guiTexture.pixelInset;
-				float f3;
-				c7.x = f3 = value6;
-				Rect r15;
-				this.miraEnLocking.guiTexture.pixelInset = r15 = c7;
+				c7.x = value6;
+				this.miraEnLocking.guiTexture.pixelInset = c7;
 				float value7 = ((float)((0 - UnityEngine.Screen.height) / 2) - this.miraEnLocking.guiTexture.pixelInset.height);
 				Rect c8;
 				c8 = this.miraEnLocking.guiTexture.pixelInset;
-				float f4;
-				c8.y = f4 = value7;
-				Rect r16;
-				this.miraEnLocking.guiTexture.pixelInset = r16 = c8;
+				c8.y = value7;
+				this.miraEnLocking.guiTexture.pixelInset = c8;
 			}
 		} else {
 			// With nothing to show, the reticle is centred on screen.
 			float value8 = ((float)(-this.miraEnLocking.guiTexture.pixelInset.width / 2));
 			Rect c9;
 			c9 = this.miraEnLocking.guiTexture.pixelInset;
-			float f5;
-			c9.x = f5 = value8;
-			Rect r17;
-			this.miraEnLocking.guiTexture.pixelInset = r17 = c9;
+			c9.x = value8;
+			this.miraEnLocking.guiTexture.pixelInset = c9;
 			float value9 = ((float)(-this.miraEnLocking.guiTexture.pixelInset.height / 2));
 			Rect c10;
 			c10 = this.miraEnLocking.guiTexture.pixelInset;
-			float f6;
-			c10.y = f6 = value9;
-			Rect r18;
-			this.miraEnLocking.guiTexture.pixelInset = r18 = c10;
+			c10.y = value9;
+			this.miraEnLocking.guiTexture.pixelInset = c10;
 		}
 	}
 	/// <summary>
@@ -637,38 +578,33 @@ public class comportamientoNave : MonoBehaviour {
 	/// </summary>
 	public virtual void localizarEnemigos ()
 	{
-		GameObject[] x;
-		x = GameObject.FindGameObjectsWithTag ("enemigo");
+		GameObject[] enemigos = GameObject.FindGameObjectsWithTag ("enemigo");
 		bool seGuardaLockeado = false;
-		for (int i1 = 0; i1 < ((System.Array)(mirasEnEnemigos)).Length; ++i1) {
+		for (int i1 = 0; i1 < mirasEnEnemigos.Length; ++i1) {
 			Vector3 coordenadas;
-			if (i1 < ((System.Array)(x)).Length) {
-				coordenadas = UnityEngine.Camera.main.WorldToScreenPoint (x [i1].transform.position);
+			if (i1 < enemigos.Length) {
+				coordenadas = UnityEngine.Camera.main.WorldToScreenPoint (enemigos [i1].transform.position);
 				coordenadas.x = coordenadas.x - UnityEngine.Screen.width / 2;
 				coordenadas.y = coordenadas.y - UnityEngine.Screen.height / 2;
-				if (!(UnityEngine.Camera.main.WorldToScreenPoint (x [i1].transform.position).z <= 0)) {
+				if (!(UnityEngine.Camera.main.WorldToScreenPoint (enemigos [i1].transform.position).z <= 0)) {
 					float f1 = (coordenadas.x - this.muestraMira.guiTexture.pixelInset.width / 2);
 					Rect c1;
 					c1 = mirasEnEnemigos [i1].guiTexture.pixelInset;
-					float f2;
-					c1.x = f2 = f1;
-					Rect r1;
-					mirasEnEnemigos [i1].guiTexture.pixelInset = r1 = c1;
+					c1.x = f1;
+					mirasEnEnemigos [i1].guiTexture.pixelInset = c1;
 					float f3 = (coordenadas.y - this.muestraMira.guiTexture.pixelInset.height / 2);
 					Rect c2;
 					c2 = mirasEnEnemigos [i1].guiTexture.pixelInset;
-					float f4;
-					c2.y = f4 = f3;
-					Rect r2;
-					mirasEnEnemigos [i1].guiTexture.pixelInset = r2 = c2;
+					c2.y = f3;
+					mirasEnEnemigos [i1].guiTexture.pixelInset = c2;
 					// The first visible enemy becomes the lock candidate, and its timer restarts.
 					if (locking == null) {
 						seGuardaLockeado = true;
-						locking = x [i1];
+						locking = enemigos [i1];
 						tiempoLockActual = 0;
 						GameObject.Find ("display").guiText.text = string.Empty;
 					} else {
-						if ((locking == x [i1])) {
+						if ((locking == enemigos [i1])) {
 							seGuardaLockeado = true;
 							// The lock timer only advances while the candidate stays within
 							// radioDeteccion pixels of the screen centre. Leaving that circle
@@ -699,33 +635,25 @@ public class comportamientoNave : MonoBehaviour {
 					float f5 = ((float)((0 - UnityEngine.Screen.width) / 2) - this.muestraMira.guiTexture.pixelInset.width);
 					Rect c3;
 					c3 = mirasEnEnemigos [i1].guiTexture.pixelInset;
-					float f6;
-					c3.x = f6 = f5;
-					Rect r3;
-					mirasEnEnemigos [i1].guiTexture.pixelInset = r3 = c3;
+					c3.x = f5;
+					mirasEnEnemigos [i1].guiTexture.pixelInset = c3;
 					float f7 = ((float)((0 - UnityEngine.Screen.height) / 2) - this.muestraMira.guiTexture.pixelInset.height);
 					Rect c4;
 					c4 = mirasEnEnemigos [i1].guiTexture.pixelInset;
-					float f8;
-					c4.y = f8 = f7;
-					Rect r4;
-					mirasEnEnemigos [i1].guiTexture.pixelInset = r4 = c4;
+					c4.y = f7;
+					mirasEnEnemigos [i1].guiTexture.pixelInset = c4;
 				}
 			} else {
 				float f9 = ((float)((0 - UnityEngine.Screen.width) / 2) - this.muestraMira.guiTexture.pixelInset.width);
 				Rect c5;
 				c5 = mirasEnEnemigos [i1].guiTexture.pixelInset;
-				float f10;
-				c5.x = f10 = f9;
-				Rect r5;
-				mirasEnEnemigos [i1].guiTexture.pixelInset = r5 = c5;
+				c5.x = f9;
+				mirasEnEnemigos [i1].guiTexture.pixelInset = c5;
 				float f11 = ((float)((0 - UnityEngine.Screen.height) / 2) - this.muestraMira.guiTexture.pixelInset.height);
 				Rect c6;
 				c6 = mirasEnEnemigos [i1].guiTexture.pixelInset;
-				float f12;
-				c6.y = f12 = f11;
-				Rect r6;
-				mirasEnEnemigos [i1].guiTexture.pixelInset = r6 = c6;
+				c6.y = f11;
+				mirasEnEnemigos [i1].guiTexture.pixelInset = c6;
 			}
 		}
 		// If the candidate was not seen on screen this frame, because it was destroyed or went
