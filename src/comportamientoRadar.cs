@@ -118,9 +118,9 @@ public class comportamientoRadar : MonoBehaviour{
 		float difx = (miPos.x) - goPos.x;
 		float diffz = (miPos.z) - goPos.z ;
 		
-		// 57.29578 converts radians to degrees. The -270 offset and the craft's yaw turn the world
+		// The -270 offset and the craft's yaw turn the world
 		// bearing into one relative to the heading, so the blip rotates with the player.
-		float deltax = Mathf.Atan2(difx, diffz) * 57.29578f - 270 - centerObject.eulerAngles.y;              
+		float deltax = Mathf.Atan2(difx, diffz) * Mathf.Rad2Deg - 270 - centerObject.eulerAngles.y;              
 		var pointX = diffdist * Mathf.Cos(deltax * Mathf.Deg2Rad);
 		var pointZ = diffdist * Mathf.Sin(deltax * Mathf.Deg2Rad);
 		
@@ -149,13 +149,10 @@ public class comportamientoRadar : MonoBehaviour{
 			GameObject[] goArray = null;
 			// puntosTags[i] is the blip texture for detectedTags[i], so both arrays must have the
 			// same length and order.
-			goArray = GameObject.FindGameObjectsWithTag(((String)(detectedTags[i])));
-			// dist and pos are not used in the loop.
-			float dist = Single.PositiveInfinity;
-			Vector3 pos = transform.position;
+			goArray = GameObject.FindGameObjectsWithTag(detectedTags[i]);
 			
  			foreach (GameObject go in goArray){
-                                drawBlip(((GameObject)(go)),((UnityEngine.Object)(puntosTags[i])));
+                                drawBlip(go, puntosTags[i]);
 			}
 			
 			i++;
