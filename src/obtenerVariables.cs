@@ -23,7 +23,7 @@ public class obtenerVariables : MonoBehaviour
 	// los parametros se obtuvieron de la base de datos (o no habia); solo entonces se pueden guardar
 	private bool parametrosObtenidos;
 	
-	public virtual new IEnumerator Start()
+	public virtual IEnumerator Start()
 	{
 		DontDestroyOnLoad(this);
 		DontDestroyOnLoad(barraInferior);
@@ -54,11 +54,9 @@ public class obtenerVariables : MonoBehaviour
 			barraInferior.guiTexture.enabled = false;
 			gameObject.guiText.enabled = false;
 		}
-		string nombreJugador;
 		// si es la primera vez que se entra crea la llave de id con valor -1
 		if (PlayerPrefs.GetInt("id") == 0)
 		{
-			nombreJugador = "Guest";
 			PlayerPrefs.SetInt("id", -1);
 		}
 		else if (PlayerPrefs.GetInt("id") != -1)
@@ -112,7 +110,7 @@ public class obtenerVariables : MonoBehaviour
 	}
 	
 	// este metodo es posiblemente llamado antes de un prefab con script en una escena
-	public virtual new void Awake()
+	public virtual void Awake()
 	{
 		// almacena en la variable el ancho objetivo
 		anchoLevelUp = (int)texturaLevelUp.pixelInset.width;
@@ -124,7 +122,7 @@ public class obtenerVariables : MonoBehaviour
 	}
 	
 	// guarda el estado de las variables del juego en la base de datos
-	public virtual new IEnumerator almacenarParametrosJuego()
+	public virtual IEnumerator almacenarParametrosJuego()
 	{
 		// si no se obtuvieron, subir los valores locales borraria el progreso guardado
 		if (PlayerPrefs.GetInt("id") != -1 && activarSymeliaSystem && parametrosObtenidos)
@@ -182,7 +180,7 @@ public class obtenerVariables : MonoBehaviour
 	}
 	
 	// define valores por defecto cuando no hay datos en la base de datos; claves no definidas que son necesarias se inicializan tambien
-	public virtual new void inicializarParametrosJuego()
+	public virtual void inicializarParametrosJuego()
 	{
 		if (activarSymeliaSystem)
 		{
@@ -218,7 +216,7 @@ public class obtenerVariables : MonoBehaviour
 	}
 	
 	// obtiene los parametros de la base de datos
-	public virtual new IEnumerator obtenerParametrosJuego()
+	public virtual IEnumerator obtenerParametrosJuego()
 	{
 		if (activarSymeliaSystem)
 		{
@@ -308,7 +306,7 @@ public class obtenerVariables : MonoBehaviour
 	}
 	
 	// obtiene los items que el usuario tiene actualmente
-	public virtual new IEnumerator obtenerItemsUsuario()
+	public virtual IEnumerator obtenerItemsUsuario()
 	{
 		WWW w1 = new WWW("http://www.arcade-portal.example/administrador/operacionesJuego.php?operacion=7&idJuego=" + PlayerPrefs.GetInt("idJuego") + "&idUsuario=" + PlayerPrefs.GetInt("id"));
 		yield return w1;
@@ -343,7 +341,7 @@ public class obtenerVariables : MonoBehaviour
 	}
 	
 	// obtiene todos los items disponibles para el juego
-	public virtual new IEnumerator obtenerItems()
+	public virtual IEnumerator obtenerItems()
 	{
 		WWW w1 = new WWW("http://www.arcade-portal.example/administrador/operacionesJuego.php?operacion=9&idJuego=" + PlayerPrefs.GetInt("idJuego"));
 		yield return w1;
@@ -381,7 +379,7 @@ public class obtenerVariables : MonoBehaviour
 	}
 	
 	// obtiene los puntos que el usuario tiene actualmente
-	public virtual new IEnumerator obtenerPuntos()
+	public virtual IEnumerator obtenerPuntos()
 	{
 		WWW w1 = new WWW("http://www.arcade-portal.example/administrador/operacionesJuego.php?operacion=11&idJuego=" + PlayerPrefs.GetInt("idJuego") + "&idUsuario=" + PlayerPrefs.GetInt("id"));
 		yield return w1;
@@ -397,7 +395,7 @@ public class obtenerVariables : MonoBehaviour
 	}
 	
 	// obtiene los logros que el usuario ha obtenido actualmente
-	public virtual new IEnumerator obtenerLogros()
+	public virtual IEnumerator obtenerLogros()
 	{
 		WWW w1 = new WWW("http://www.arcade-portal.example/administrador/operacionesJuego.php?operacion=3&idJuego=" + PlayerPrefs.GetInt("idJuego") + "&idUsuario=" + PlayerPrefs.GetInt("id"));
 		yield return w1;
@@ -435,7 +433,7 @@ public class obtenerVariables : MonoBehaviour
 	}
 	
 	// carga un sponsor en funcion del numero que se le pasa en el parametro, ej: 1=sponsor1
-	public virtual new IEnumerator cargarSponsors(int sp)
+	public virtual IEnumerator cargarSponsors(int sp)
 	{
 		string url = "http://www.arcade-portal.example/juegos/revienta/sponsors/sponsors" + sp + ".jpg";
 		print(url);
@@ -445,7 +443,7 @@ public class obtenerVariables : MonoBehaviour
 	}
 	
 	// informa en la tabla correspondiente de que el usuario comenzo el juego
-	public virtual new IEnumerator registrarJugando()
+	public virtual IEnumerator registrarJugando()
 	{
 		if (PlayerPrefs.GetInt("id") != -1)
 		{
@@ -458,7 +456,7 @@ public class obtenerVariables : MonoBehaviour
 	}
 	
 	// registra experiencia
-	public virtual new IEnumerator registrarExperiencia(int exp)
+	public virtual IEnumerator registrarExperiencia(int exp)
 	{
 		if (PlayerPrefs.GetInt("id") != -1)
 		{
@@ -483,7 +481,7 @@ public class obtenerVariables : MonoBehaviour
 	}
 	
 	// envia un log a las estadisticas del juego
-	public virtual new IEnumerator enviarLog(string mensaje)
+	public virtual IEnumerator enviarLog(string mensaje)
 	{
 		if (logsHabilitados)
 		{
@@ -493,7 +491,7 @@ public class obtenerVariables : MonoBehaviour
 	}
 	
 	// envia el puntaje a las estadisticas
-	public virtual new IEnumerator enviarPuntaje(int puntaje)
+	public virtual IEnumerator enviarPuntaje(int puntaje)
 	{
 		if (PlayerPrefs.GetInt("id") != -1)
 		{
@@ -507,7 +505,7 @@ public class obtenerVariables : MonoBehaviour
 	}
 	
 	// actualiza los puntos actuales del jugador en la base de datos; ambien esta el caso cuando sea una cuenta 'guest', que es personificado con un id de '-1'.
-	public virtual new IEnumerator actualizarPuntos()
+	public virtual IEnumerator actualizarPuntos()
 	{
 		if (PlayerPrefs.GetInt("id") != -1)
 		{
@@ -657,7 +655,7 @@ public class obtenerVariables : MonoBehaviour
 	}
 	
 	// enviar un logro
-	public virtual new IEnumerator enviarLogro(int idLogro)
+	public virtual IEnumerator enviarLogro(int idLogro)
 	{
 		if (PlayerPrefs.GetInt("id") != -1)
 		{
@@ -687,7 +685,7 @@ public class obtenerVariables : MonoBehaviour
 	}
 	
 	// enviar la cantidad de puntos de exp que da el logro
-	public virtual new void enviarExperienciaLogro(int id)
+	public virtual void enviarExperienciaLogro(int id)
 	{
 		if (PlayerPrefs.GetInt("id") != -1)
 		{
@@ -758,7 +756,7 @@ public class obtenerVariables : MonoBehaviour
 	}
 	
 	// obtiene la tabla de posiciones de los jugadores
-	public virtual new IEnumerator obtenerPuntajesJugadores()
+	public virtual IEnumerator obtenerPuntajesJugadores()
 	{
 		gameObject.guiText.text = "Conectando...";
 		WWW w1 = new WWW("http://www.arcade-portal.example/administrador/operacionesJuego.php?operacion=0&idJuego=" + PlayerPrefs.GetInt("idJuego"));
@@ -786,7 +784,7 @@ public class obtenerVariables : MonoBehaviour
 	}
 	
 	// define un mensaje que se mostrará al usuario. Si se deja vacío,los mensajes por defecto apareceran.
-	public virtual new void definirMensaje(string mensaje)
+	public virtual void definirMensaje(string mensaje)
 	{
 		if (mensaje == string.Empty)
 		{
@@ -807,7 +805,7 @@ public class obtenerVariables : MonoBehaviour
 	}
 	
 	// si es guest muestra el boton de registrar cuenta
-	public virtual new void OnGUI()
+	public virtual void OnGUI()
 	{
 		if (PlayerPrefs.GetInt("id") == -1 && activarSymeliaSystem == true)
 		{
@@ -823,7 +821,7 @@ public class obtenerVariables : MonoBehaviour
 	}
 	
 	// se utiliza para mostrar el texturaLevelUp
-	public virtual new void Update()
+	public virtual void Update()
 	{
 		if (mostrandoLevelUp)
 		{
