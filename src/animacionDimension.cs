@@ -32,7 +32,7 @@ public class animacionDimension : MonoBehaviour
 
 	public animacionDimension()
 	{
-		rate = ((float)0.1f);
+		rate = 0.1f;
 		moverder = 200;
 		adelante = true;
 	}
@@ -127,27 +127,27 @@ public class animacionDimension : MonoBehaviour
 					if (adelante)
 					{
 						inset = this.guiTexture.pixelInset;
-						inset.x = Mathf.Lerp(inset.x, (float)moverder, (float)0.1f);
+						inset.x = Mathf.Lerp(inset.x, moverder, 0.1f);
 						this.guiTexture.pixelInset = inset;
 					}
 					else
 					{
 						inset = this.guiTexture.pixelInset;
-						inset.x = Mathf.Lerp(inset.x, (float)moverizq, (float)0.1f);
+						inset.x = Mathf.Lerp(inset.x, moverizq, 0.1f);
 						this.guiTexture.pixelInset = inset;
 					}
 					if (adelante)
 					{
 						// The 1px margin lets the asymptotic Lerp flip direction instead of
 						// stalling just short of moverder.
-						if (!(this.guiTexture.pixelInset.x <= checked(moverder - 1)))
+						if (!(this.guiTexture.pixelInset.x <= moverder - 1))
 						{
 							adelante = false;
 						}
 					}
 					if (!adelante)
 					{
-						if (!(this.guiTexture.pixelInset.x >= checked(moverizq + 1)))
+						if (!(this.guiTexture.pixelInset.x >= moverizq + 1))
 						{
 							adelante = true;
 						}

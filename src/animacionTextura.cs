@@ -9,7 +9,7 @@ public class animacionTextura : MonoBehaviour
 
 	public animacionTextura()
 	{
-		scrollSpeed = ((float)0.5f);
+		scrollSpeed = 0.5f;
 	}
 
 	/// <summary>
@@ -19,7 +19,7 @@ public class animacionTextura : MonoBehaviour
 	public virtual void Update()
 	{
 		float offset = Time.time * scrollSpeed;
-		this.renderer.material.SetTextureOffset("_MainTex", new Vector2((float)offset, (float)0));
+		this.renderer.material.SetTextureOffset("_MainTex", new Vector2(offset, 0));
 	}
 
 	public virtual void Main()

@@ -20,7 +20,7 @@ public class comportamientoAvionEnemigo : MonoBehaviour {
 	public virtual void  Awake () {
 		// With take-off waypoints, a plane not starting in state 0 is set to -1 and never moves;
 		// without them, estado is kept as set.
-		if ((((Array)(waypointsDespegue)).Length > 0)) {
+		if (waypointsDespegue.Length > 0) {
 			if (estado == 0) {
 				asignarWaypointsDespegue();
 			}
@@ -46,7 +46,7 @@ public class comportamientoAvionEnemigo : MonoBehaviour {
 	public virtual void  Update (){
 		switch (estado){
 		case 0 :
-			if ((((Array)(waypointsDespegue)).Length > 0)) {
+			if (waypointsDespegue.Length > 0) {
 				var finalDirWp = (waypointActual.position - transform.position) ;
 				// Lerp of a unit vector toward an unnormalised offset; assigning to forward
 				// normalises the result.
@@ -57,7 +57,7 @@ public class comportamientoAvionEnemigo : MonoBehaviour {
 				
 				
 				if ((Vector3.Distance(transform.position, waypointActual.position) < 8.0)) {
-					idWaypointActual =  checked ((idWaypointActual + 1));
+					idWaypointActual++;
 					if ((idWaypointActual >= waypointsDespegue.Length)) {
 						// Index resets so patrol starts at waypointsPatrulla[0], if there is one.
 						estado = 1;
@@ -71,13 +71,13 @@ public class comportamientoAvionEnemigo : MonoBehaviour {
 			}
 			break;
 		case 1 :
-			if ((((Array)(waypointsPatrulla)).Length > 0)) {
+			if (waypointsPatrulla.Length > 0) {
 				var dirWaypointSiguiente = (waypointActual.position - transform.position) ;
 				transform.forward = Vector3.Lerp (transform.forward, dirWaypointSiguiente, 0.006f * Time.deltaTime);
 				transform.position = transform.position + ( transform.forward * velocidadVuelo * Time.deltaTime );
 				
 				if ((Vector3.Distance(transform.position, waypointActual.position) < 15.0f)) {
-					idWaypointActual =  checked ((idWaypointActual + 1));
+					idWaypointActual++;
 					if ((idWaypointActual >= waypointsPatrulla.Length)) {
 						idWaypointActual = 0;
 						waypointActual = waypointsPatrulla[idWaypointActual];

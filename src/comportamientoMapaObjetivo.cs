@@ -48,7 +48,7 @@ public class comportamientoMapaObjetivo : MonoBehaviour{
 			y_inicial = posicion.y;
 			
 		//	Descripcion de dicha imagen.
-			descripcion = ((GUIText)transform.Find("descripcion").guiText);
+			descripcion = transform.Find("descripcion").guiText;
 		
  			// Obtenemos el estado de la escena para mostrar su imagen y acciones a realizar cuando pulse el usuario.
 			if(!PlayerPrefs.HasKey("estadoEscena"+numeroEscena)){

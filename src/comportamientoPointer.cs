@@ -38,7 +38,7 @@ public class comportamientoPointer : MonoBehaviour{
 	{
 		// min is only meaningful once a non-null target is found; Update calls this after
 		// hayTargets, so at least one exists.
-		float min = new float();
+		float min = 0;
 		int i = 0;
 		
 		// Inicializamos el flotante que contendra la distancia al gameobject mas cercano con el primer target de la escena.

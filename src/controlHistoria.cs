@@ -40,18 +40,16 @@ public class controlHistoria : MonoBehaviour
             descripcionVineta[vinetaActual],
             4
         );
-        if (vinetaActual < checked(nVinetas - 1))
+        if (vinetaActual < nVinetas - 1)
         {
             if (
                 GUI.Button(
-                    checked(
-                        new Rect(Screen.width - 130, Screen.height - 60, 100f, 30f)
-                    ),
+                    new Rect(Screen.width - 130, Screen.height - 60, 100f, 30f),
                     "Next"
                 )
             )
             {
-                vinetaActual = checked(vinetaActual + 1);
+                vinetaActual++;
                 // This reset is needed when two panels share the same text, because mostrarTexto
                 // resets only when the text changes.
                 indiceTexto = 0;
@@ -60,9 +58,7 @@ public class controlHistoria : MonoBehaviour
         }
         else if (
             GUI.Button(
-                checked(
-                    new Rect(Screen.width - 130, Screen.height - 60, 100f, 30f)
-                ),
+                new Rect(Screen.width - 130, Screen.height - 60, 100f, 30f),
                 "Next Scene"
             )
         )
@@ -80,13 +76,13 @@ public class controlHistoria : MonoBehaviour
         }
         else
         {
-            indiceTexto = checked(indiceTexto + 1);
+            indiceTexto++;
         }
         // The index is clamped to Length*lentitud, so Substring never goes past the end and the
         // full text stays shown.
-        if (indiceTexto > checked(texto.Length * lentitud))
+        if (indiceTexto > texto.Length * lentitud)
         {
-            indiceTexto = checked(texto.Length * lentitud);
+            indiceTexto = texto.Length * lentitud;
         }
         textoGUI.text = texto.Substring(
             0,

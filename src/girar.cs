@@ -9,7 +9,7 @@ public class girar : MonoBehaviour
 
 	public girar()
 	{
-		rate = ((float)0.1f);
+		rate = 0.1f;
 	}
 
 	public virtual void Update()

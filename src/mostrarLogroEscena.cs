@@ -24,22 +24,18 @@ public class mostrarLogroEscena : MonoBehaviour
 	{
 		variables = GameObject.Find(".ObtenerVariables").GetComponent("obtenerVariables");
 		object numLogros = UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(variables, "estadoLogros"), "length");
-		anchoMedalla = checked((int)logroMedalla.guiTexture.pixelInset.width);
-		altoMedalla = checked((int)logroMedalla.guiTexture.pixelInset.height);
-		int posX = checked(0 - anchoMedalla) / 2;
+		anchoMedalla = (int)logroMedalla.guiTexture.pixelInset.width;
+		altoMedalla = (int)logroMedalla.guiTexture.pixelInset.height;
+		int posX = (0 - anchoMedalla) / 2;
 		Rect insetX = logroMedalla.guiTexture.pixelInset;
 		int posY;
 		Rect insetY;
-		float valorX;
-		insetX.x = valorX = posX;
-		Rect nuevoInsetX;
-		logroMedalla.guiTexture.pixelInset = nuevoInsetX = insetX;
+		insetX.x = posX;
+		logroMedalla.guiTexture.pixelInset = insetX;
 		posY = Screen.height / 2;
 		insetY = logroMedalla.guiTexture.pixelInset;
-		float valorY;
-		insetY.y = valorY = posY;
-		Rect nuevoInsetY;
-		logroMedalla.guiTexture.pixelInset = nuevoInsetY = insetY;
+		insetY.y = posY;
+		logroMedalla.guiTexture.pixelInset = insetY;
 	}
 	
 	/// <summary>
@@ -48,7 +44,7 @@ public class mostrarLogroEscena : MonoBehaviour
 	/// </summary>
 	public virtual void mostrarLogro(int idLogro)
 	{
-		for (int i = 0; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", i, UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(variables, "idLogros"), "length"))); i = checked(i + 1))
+		for (int i = 0; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", i, UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(variables, "idLogros"), "length"))); i++)
 		{
 			if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(variables, "idLogros", new object[]{i}), idLogro) && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(variables, "estadoLogros", new object[]{i}), 2) && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(variables, "estadoLogros", new object[]{i}), 1))
 			{
@@ -65,10 +61,8 @@ public class mostrarLogroEscena : MonoBehaviour
 		{
 			int inicioSalto = Screen.height / 2;
 			Rect insetSalto = logroMedalla.guiTexture.pixelInset;
-			float valorSalto;
-			insetSalto.y = valorSalto = inicioSalto;
-			Rect nuevoInsetSalto;
-			logroMedalla.guiTexture.pixelInset = nuevoInsetSalto = insetSalto;
+			insetSalto.y = inicioSalto;
+			logroMedalla.guiTexture.pixelInset = insetSalto;
 			mostrarLogro(6);
 			visualizarLogro = true;
 		}
@@ -76,10 +70,8 @@ public class mostrarLogroEscena : MonoBehaviour
 		{
 			int inicioDisparo = Screen.height / 2;
 			Rect insetDisparo = logroMedalla.guiTexture.pixelInset;
-			float valorDisparo;
-			insetDisparo.y = valorDisparo = inicioDisparo;
-			Rect nuevoInsetDisparo;
-			logroMedalla.guiTexture.pixelInset = nuevoInsetDisparo = insetDisparo;
+			insetDisparo.y = inicioDisparo;
+			logroMedalla.guiTexture.pixelInset = insetDisparo;
 			mostrarLogro(7);
 			visualizarLogro = true;
 		}
@@ -88,23 +80,19 @@ public class mostrarLogroEscena : MonoBehaviour
 			// The Lerp factor grows with Time.time, not per frame, so the slide speeds up the
 			// longer the game has run and reaches the target in one frame after 200 s. For
 			// example, with height 600 and alto 100 the target y is 200.
-			float posActual = Mathf.Lerp(logroMedalla.guiTexture.pixelInset.y, System.Convert.ToSingle(checked(Screen.height / 2 - altoMedalla)), 0.005f * Time.time);
+			float posActual = Mathf.Lerp(logroMedalla.guiTexture.pixelInset.y, Screen.height / 2 - altoMedalla, 0.005f * Time.time);
 			Rect insetActual = logroMedalla.guiTexture.pixelInset;
-			float valorActual;
-			insetActual.y = valorActual = posActual;
-			Rect nuevoInsetActual;
-			logroMedalla.guiTexture.pixelInset = nuevoInsetActual = insetActual;
+			insetActual.y = posActual;
+			logroMedalla.guiTexture.pixelInset = insetActual;
 			// The stop test uses the same target as the Lerp. Once y gets within 0.01 of it, the
 			// medal snaps back to the start height.
-			if (!(logroMedalla.guiTexture.pixelInset.y > (float) (checked(Screen.height / 2 - altoMedalla) + 0.01f)))
+			if (!(logroMedalla.guiTexture.pixelInset.y > Screen.height / 2 - altoMedalla + 0.01f))
 			{
 				visualizarLogro = false;
 				int posFinal = Screen.height / 2;
 				Rect insetFinal = logroMedalla.guiTexture.pixelInset;
-				float valorFinal;
-				insetFinal.y = valorFinal = posFinal;
-				Rect nuevoInsetFinal;
-				logroMedalla.guiTexture.pixelInset = nuevoInsetFinal = insetFinal;
+				insetFinal.y = posFinal;
+				logroMedalla.guiTexture.pixelInset = insetFinal;
 			}
 		}
 	}

@@ -28,11 +28,11 @@ public class mostrarLogros : MonoBehaviour
 		// States 1 and 2 both count as obtained.
 		int logrosObtenidos = 0;
 		int i = 0;
-		for (; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", i, numLogros)); i = checked(i + 1))
+		for (; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", i, numLogros)); i++)
 		{
 			if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(variables, "estadoLogros", new object[]{i}), 1) || RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(variables, "estadoLogros", new object[]{i}), 2))
 			{
-				logrosObtenidos = checked(logrosObtenidos + 1);
+				logrosObtenidos++;
 			}
 		}
 		// Only exactly 19 obtained grants the bonus.
@@ -42,7 +42,7 @@ public class mostrarLogros : MonoBehaviour
 			// the state is 0.
 			ejecutarLogro(16);
 			i = 0;
-			for (; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", i, UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(variables, "estadoLogros"), "length"))); i = checked(i + 1))
+			for (; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", i, UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(variables, "estadoLogros"), "length"))); i++)
 			{
 				if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(variables, "idLogros", new object[]{i}), 16))
 				{
@@ -54,12 +54,12 @@ public class mostrarLogros : MonoBehaviour
 		int fila = 0;
 		int columna = 0;
 		i = 0;
-		for (; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", i, numLogros)); i = checked(i + 1))
+		for (; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", i, numLogros)); i++)
 		{
 			// numLogrosPorLinea is a float and should hold a whole number for rows to break.
 			if (i % numLogrosPorLinea == 0)
 			{
-				fila = checked(fila + 1);
+				fila++;
 				columna = 0;
 			}
 			object medalla = UnityEngine.Object.Instantiate(logroMedalla, new Vector3(0, 0, 0), Quaternion.identity);
@@ -74,7 +74,7 @@ public class mostrarLogros : MonoBehaviour
 			UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(guiX, "pixelInset", insetX), new UnityRuntimeServices.MemberValueTypeChange(medalla, "guiTexture", guiX)});
 			// Rows step down by 1.2 × dimension. For example, with defaults row 1 gets 500 - 120 -
 			// 50 = 330 and row 2 gets 210.
-			float posY = -(checked(fila * dimension) * 1.2f) - (dimension / 2) + alturaInicio;
+			float posY = -(fila * dimension * 1.2f) - (dimension / 2) + alturaInicio;
 			object guiY = UnityRuntimeServices.GetProperty(medalla, "guiTexture");
 			object insetY = UnityRuntimeServices.GetProperty(guiY, "pixelInset");
 			RuntimeServices.SetProperty(insetY, "y", posY);
@@ -104,7 +104,7 @@ public class mostrarLogros : MonoBehaviour
 				RuntimeServices.SetProperty(guiOculta, "texture", texturaOculta);
 				UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(medalla, "guiTexture", guiOculta)});
 			}
-			columna = checked(columna + 1);
+			columna++;
 		}
 	}
 	
@@ -115,7 +115,7 @@ public class mostrarLogros : MonoBehaviour
 	public virtual void ejecutarLogro(int id)
 	{
 		bool yaObtenido = false;
-		for (int i = 0; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", i, UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(variables, "estadoLogros"), "length"))); i = checked(i + 1))
+		for (int i = 0; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", i, UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(variables, "estadoLogros"), "length"))); i++)
 		{
 			if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(variables, "idLogros", new object[]{i}), id) && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(variables, "estadoLogros", new object[]{i}), 0))
 			{
@@ -139,14 +139,14 @@ public class mostrarLogros : MonoBehaviour
 			}
 			else
 			{
-				Application.LoadLevel(RuntimeServices.op_Addition("Escena", PlayerPrefs.GetInt("nivel")));
+				Application.LoadLevel("Escena" + PlayerPrefs.GetInt("nivel"));
 			}
 		}
 		if (GUI.Button(new Rect(12, 392, 117, 20), "Retry"))
 		{
 			ejecutarLogro(14);
 			// The retry count is kept in PlayerPrefs, so it carries across scene loads.
-			PlayerPrefs.SetInt("reintentar", checked(PlayerPrefs.GetInt("reintentar") + 1));
+			PlayerPrefs.SetInt("reintentar", PlayerPrefs.GetInt("reintentar") + 1);
 			// From the third retry on, id 15 is requested on every retry.
 			if (PlayerPrefs.GetInt("reintentar") >= 3)
 			{
@@ -154,8 +154,8 @@ public class mostrarLogros : MonoBehaviour
 			}
 			// The stored level is lowered before loading, so the scene loaded is Escena plus the
 			// new value.
-			PlayerPrefs.SetInt("nivel", checked(PlayerPrefs.GetInt("nivel") - 1));
-			Application.LoadLevel(RuntimeServices.op_Addition("Escena", PlayerPrefs.GetInt("nivel")));
+			PlayerPrefs.SetInt("nivel", PlayerPrefs.GetInt("nivel") - 1);
+			Application.LoadLevel("Escena" + PlayerPrefs.GetInt("nivel"));
 			MonoBehaviour.print(PlayerPrefs.GetInt("reintentar"));
 		}
 	}

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 [Serializable]
 public class movimientoWaypoints : MonoBehaviour
@@ -25,7 +24,7 @@ public class movimientoWaypoints : MonoBehaviour
 
 	public virtual void Start()
 	{
-		Messenger.instance.Listen("juegoPausa", (Component)this);
+		Messenger.instance.Listen("juegoPausa", this);
 	}
 
 	public virtual void _JuegoPausa(MessageJuegoPausa msg)
@@ -35,7 +34,7 @@ public class movimientoWaypoints : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		if (((Array)waypoints).Length > 0)
+		if (waypoints.Length > 0)
 		{
 			waypointActual = waypoints[0];
 		}
@@ -44,20 +43,20 @@ public class movimientoWaypoints : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (((Array)waypoints).Length > 0 && !pausa)
+		if (waypoints.Length > 0 && !pausa)
 		{
 			// Turning uses a very small Lerp factor, so heading changes slowly while forward
 			// motion continues, and the unit curves toward the waypoint.
-			Vector3 p = waypointActual.position - ((Component)this).transform.position;
-			((Component)this).transform.forward = Vector3.Lerp(((Component)this).transform.forward, p, 0.001f * Time.deltaTime);
-			((Component)this).transform.position = ((Component)this).transform.position + ((Component)this).transform.forward * (float)velocidad * Time.deltaTime;
+			Vector3 p = waypointActual.position - transform.position;
+			transform.forward = Vector3.Lerp(transform.forward, p, 0.001f * Time.deltaTime);
+			transform.position = transform.position + transform.forward * velocidad * Time.deltaTime;
 			// Getting within 25 units counts as reaching the waypoint.
-			if (!(Vector3.Distance(((Component)this).transform.position, waypointActual.position) >= 25f))
+			if (!(Vector3.Distance(transform.position, waypointActual.position) >= 25f))
 			{
-				idWaypointActual = checked(idWaypointActual + 1);
+				idWaypointActual++;
 				// After the last waypoint the speed halves on every later arrival at that same
 				// last point, and the target stays put.
-				if (idWaypointActual >= ((Array)waypoints).Length)
+				if (idWaypointActual >= waypoints.Length)
 				{
 					velocidad /= 2;
 				}
@@ -67,7 +66,7 @@ public class movimientoWaypoints : MonoBehaviour
 				}
 				// The index must reach Length + 1, that is, one more arrival after the route ends,
 				// before the dust stops.
-				if (idWaypointActual == checked(((Array)waypoints).Length + 1))
+				if (idWaypointActual == waypoints.Length + 1)
 				{
 					emitirPolvo(emitir: false);
 					print("parar");
@@ -79,12 +78,12 @@ public class movimientoWaypoints : MonoBehaviour
 	public virtual void emitirPolvo(bool emitir)
 	{
 		// Both emitters are expected together; only polvo1 is checked before use.
-		Transform transform = ((Component)this).transform.Find("polvo1");
-		if ((Object)transform != (Object)null)
+		Transform polvo = transform.Find("polvo1");
+		if (polvo != null)
 		{
-			((Component)transform).gameObject.particleEmitter.emit = emitir;
-			transform = ((Component)this).transform.Find("polvo2");
-			((Component)transform).gameObject.particleEmitter.emit = emitir;
+			polvo.gameObject.particleEmitter.emit = emitir;
+			polvo = transform.Find("polvo2");
+			polvo.gameObject.particleEmitter.emit = emitir;
 		}
 	}
 

@@ -2,7 +2,6 @@ using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
 using UnityScript.Lang;
-using Object = UnityEngine.Object;
 
 [Serializable]
 public class pasarEscena : MonoBehaviour
@@ -52,22 +51,22 @@ public class pasarEscena : MonoBehaviour
 		}
 		// With no texture, three buttons appear, each choosing a quality level before it loads the
 		// scene.
-		if ((Object)textura == (Object)null)
+		if (textura == null)
 		{
 			Rect screenRect = new Rect(423f, 353f, 157f, 20f);
-			if (GUI.Button(screenRect, RuntimeServices.op_Addition(mensaje, " in fastest quality     ")))
+			if (GUI.Button(screenRect, mensaje + " in fastest quality     "))
 			{
 				QualitySettings.currentLevel = QualityLevel.Fastest;
 				Application.LoadLevel(escena);
 			}
 			screenRect = new Rect(423f, 378f, 157f, 20f);
-			if (GUI.Button(screenRect, RuntimeServices.op_Addition(mensaje, " in good quality     ")))
+			if (GUI.Button(screenRect, mensaje + " in good quality     "))
 			{
 				QualitySettings.currentLevel = QualityLevel.Good;
 				Application.LoadLevel(escena);
 			}
 			screenRect = new Rect(423f, 403f, 157f, 20f);
-			if (GUI.Button(screenRect, RuntimeServices.op_Addition(mensaje, " in fantastic quality")))
+			if (GUI.Button(screenRect, mensaje + " in fantastic quality"))
 			{
 				QualitySettings.currentLevel = QualityLevel.Fantastic;
 				Application.LoadLevel(escena);
@@ -77,8 +76,8 @@ public class pasarEscena : MonoBehaviour
 		{
 			// When a texture is assigned, one image button replaces the quality choices and keeps
 			// the current quality.
-			Rect screenRect2 = new Rect(345f, 360f, 243f, 58f);
-			if (GUI.Button(screenRect2, textura))
+			Rect screenRect = new Rect(345f, 360f, 243f, 58f);
+			if (GUI.Button(screenRect, textura))
 			{
 				Application.LoadLevel(escena);
 			}

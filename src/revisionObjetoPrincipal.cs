@@ -1,7 +1,6 @@
 using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 [Serializable]
 public class revisionObjetoPrincipal : MonoBehaviour
@@ -16,15 +15,15 @@ public class revisionObjetoPrincipal : MonoBehaviour
 	{
 		// Once the watched object is gone, a unit with comportamientoEnergia has its energy set to
 		// -1 so that component handles its end; anything else is destroyed outright.
-		if ((Object)objetoARevisar == (Object)null)
+		if (objetoARevisar == null)
 		{
-			if (!RuntimeServices.EqualityOperator(((Component)this).gameObject.GetComponent("comportamientoEnergia"), null))
+			if (!RuntimeServices.EqualityOperator(gameObject.GetComponent("comportamientoEnergia"), null))
 			{
-				RuntimeServices.SetProperty(((Component)this).gameObject.GetComponent("comportamientoEnergia"), "energia", -1);
+				RuntimeServices.SetProperty(gameObject.GetComponent("comportamientoEnergia"), "energia", -1);
 			}
 			else
 			{
-				Destroy((Object)((Component)this).gameObject);
+				Destroy(gameObject);
 			}
 		}
 	}

@@ -87,7 +87,7 @@ public class seleccionAviones : MonoBehaviour
         if (GUI.Button(new Rect(10f, Screen.height - 60, 50f, 30f), flechaIzq))
         {
             // Stepping left past the first entry wraps to the last one.
-            personajeActual = personajeActual - 1;
+            personajeActual--;
             if (personajeActual < 0)
             {
                 personajeActual = nPersonajes - 1;
@@ -102,7 +102,7 @@ public class seleccionAviones : MonoBehaviour
         )
         {
             // Stepping right past the last entry wraps to 0.
-            personajeActual = personajeActual + 1;
+            personajeActual++;
             if (personajeActual >= nPersonajes)
             {
                 personajeActual = 0;

@@ -63,8 +63,8 @@ public class seleccionAvionesAvion : MonoBehaviour
     {
         // A new drift target is picked every 30 frames, within ±1.3 on x and y around the start
         // position, at the start z.
-        ciclo = checked(ciclo + 1);
-        if (checked(ciclo % 30) == 0)
+        ciclo++;
+        if (ciclo % 30 == 0)
         {
             vectorRandom = vectorInicial + new Vector3(
                 UnityEngine.Random.Range(-1.3f, 1.3f),

@@ -115,7 +115,7 @@ public class seleccionPersonaje : MonoBehaviour
         // Left wraps to the last pilot and right wraps to the first.
         if (GUI.Button(new Rect(10f, Screen.height - 60, 50f, 30f), flechaIzq))
         {
-            personajeActual = personajeActual - 1;
+            personajeActual--;
             if (personajeActual < 0)
             {
                 personajeActual = nPersonajes - 1;
@@ -129,7 +129,7 @@ public class seleccionPersonaje : MonoBehaviour
             )
         )
         {
-            personajeActual = personajeActual + 1;
+            personajeActual++;
             if (personajeActual >= nPersonajes)
             {
                 personajeActual = 0;

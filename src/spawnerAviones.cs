@@ -2,7 +2,6 @@ using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
 using UnityScript.Lang;
-using Object = UnityEngine.Object;
 
 [Serializable]
 public class spawnerAviones : MonoBehaviour
@@ -34,7 +33,7 @@ public class spawnerAviones : MonoBehaviour
 	public virtual void Awake()
 	{
 		resetearReloj();
-		tiposAviones = ((System.Array)aviones).Length;
+		tiposAviones = aviones.Length;
 	}
 
 	public virtual void Update()
@@ -46,19 +45,19 @@ public class spawnerAviones : MonoBehaviour
 		// empty array does the same on the first frame.
 		if (!funcionar())
 		{
-			Destroy((Object)((Component)this).gameObject);
+			Destroy(gameObject);
 		}
 		if (!(tiempoActual <= tiempoSpawn))
 		{
 			if (!funcionar())
 			{
-				Destroy((Object)((Component)this).gameObject);
+				Destroy(gameObject);
 				return;
 			}
 			spawn(tipoActual);
 			resetearReloj();
 			// Plane types are launched in turn, wrapping back to the first after the last.
-			tipoActual = checked(tipoActual + 1);
+			tipoActual++;
 			if (tipoActual >= tiposAviones)
 			{
 				tipoActual = 0;
@@ -73,31 +72,31 @@ public class spawnerAviones : MonoBehaviour
 
 	public virtual bool funcionar()
 	{
-		int num = 0;
-		foreach (GameObject gameObject in objetosParaFuncionamiento)
+		int activos = 0;
+		foreach (GameObject objeto in objetosParaFuncionamiento)
 		{
-			if ((Object)gameObject != (Object)null)
+			if (objeto != null)
 			{
-				num = checked(num + 1);
+				activos++;
 			}
 		}
-		return num > 0;
+		return activos > 0;
 	}
 
 	public virtual void spawn(int tipo)
 	{
-		object obj = Instantiate((Object)aviones[tipo], ((Component)this).transform.position, ((Component)this).transform.rotation);
+		object avion = Instantiate(aviones[tipo], transform.position, transform.rotation);
 		// The prefab must carry comportamientoAvionEnemigo; the routes are set before
 		// asignarWaypointsDespegue reads them.
-		object obj2 = UnityRuntimeServices.Invoke(obj, "GetComponent", new object[1] { "comportamientoAvionEnemigo" }, typeof(MonoBehaviour));
-		RuntimeServices.SetProperty(obj2, "waypointsDespegue", waypointsDespegue);
-		RuntimeServices.SetProperty(obj2, "waypointsPatrulla", waypointsPatrulla);
-		UnityRuntimeServices.Invoke(obj2, "asignarWaypointsDespegue", new object[0], typeof(MonoBehaviour));
-		GameObject gameObject = GameObject.FindWithTag("Player");
+		object comportamiento = UnityRuntimeServices.Invoke(avion, "GetComponent", new object[1] { "comportamientoAvionEnemigo" }, typeof(MonoBehaviour));
+		RuntimeServices.SetProperty(comportamiento, "waypointsDespegue", waypointsDespegue);
+		RuntimeServices.SetProperty(comportamiento, "waypointsPatrulla", waypointsPatrulla);
+		UnityRuntimeServices.Invoke(comportamiento, "asignarWaypointsDespegue", new object[0], typeof(MonoBehaviour));
+		GameObject jugador = GameObject.FindWithTag("Player");
 		// The player is told about the new enemy only if a Player-tagged object exists.
-		if ((Object)gameObject != (Object)null)
+		if (jugador != null)
 		{
-			UnityRuntimeServices.Invoke(gameObject.GetComponent("comportamientoNave"), "agregarEnemigo", new object[0], typeof(MonoBehaviour));
+			UnityRuntimeServices.Invoke(jugador.GetComponent("comportamientoNave"), "agregarEnemigo", new object[0], typeof(MonoBehaviour));
 		}
 	}
 
